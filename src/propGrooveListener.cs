@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Loads the named prop frame menu for the current resolution when it starts.
+/// </summary>
+public class propGrooveListener : MonoBehaviour {
+	public string propGrooveFrameName;
+	private GameObject propGrooveFrame;
+	// Use this for initialization
+	void Start () {
+		propGrooveFrame = MenuLoader.getMyMenuLoader().loadMenuByResolutionAndName(propGrooveFrameName);
+	}
+
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
