@@ -19,6 +19,7 @@ public class TotalScore : MonoBehaviour {
 	void Start () {
 		UIEventListener.Get(AgainBtn).onClick = PressAgainBtn;
 		UIEventListener.Get(MenuBtn).onClick = PressMenuBtn;
+		UIEventListener.Get(ShareBtn).onClick = PressShareBtn;
 		GameOverTexture.spriteName = GameTime_Listener.instance.getGameOverName();
 	}
 	

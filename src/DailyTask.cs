@@ -1,0 +1,17 @@
+public enum DailyTask
+{
+	DM001,
+	DM002,
+	DM003,
+	DM004,
+	DM005,
+	DM006,
+	DM007,
+	DM008,
+	DM009,
+	DM010,
+	DM011,
+	DM012,
+	DM013,
+	DM014
+}

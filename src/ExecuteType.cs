@@ -1,0 +1,5 @@
+public enum ExecuteType
+{
+	Normal,
+	Test
+}

@@ -1,0 +1,6 @@
+public enum GameOverType
+{
+	Pit,
+	DuckObstacle,
+	Quit
+}

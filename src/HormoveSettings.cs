@@ -1,0 +1,6 @@
+[System.Serializable]
+public class HormoveSettings
+{
+	public float absAccelerate;
+	public float absRange;
+}

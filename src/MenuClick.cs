@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// A tile of the metro panel: a click records itself as the last click and fades the metro panel
+/// to 0 by fadeSpeed a frame.
+/// </summary>
+public class MenuClick : MonoBehaviour {
+	public static MenuClick mClick;
+	public UIPanel metroPanel;
+	public float fadeSpeed = 0.1f;
+	
+	IEnumerator OnClick(){
+		mClick = this;
+		while(metroPanel.alpha > 0){
+			metroPanel.alpha = Mathf.Max(0, metroPanel.alpha - fadeSpeed);
+			yield return null;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+public enum PowerUpTypes
+{
+	None,
+	CoinMagnet,
+	Invincibility,
+	SpeedIncrease
+}

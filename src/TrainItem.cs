@@ -1,0 +1,7 @@
+public enum TrainItem
+{
+	itemUp,
+	itemDown,
+	itemLeft,
+	itemRight
+}

@@ -1,0 +1,8 @@
+public enum TutorialType
+{
+	Jump,
+	Slide,
+	LeftSlot,
+	RightSlot,
+	Attack
+}

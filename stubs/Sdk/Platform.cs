@@ -1,0 +1,6 @@
+// stand-in for the share SDK's list of target platforms
+public enum Platform
+{
+	SINA,
+	WEIXIN
+}
