@@ -140,6 +140,12 @@ public static class Commands
 			if (keys.Count > 0) sb.Append("[" + r.name + "]\n");
 			foreach (string k in keys) sb.Append("  " + k.TrimEnd('#') + ": " + lines[k] + "\n");
 		}
+		if (CharacterSelectionSceneryListener.instance)
+			foreach (GameObject hero in StaticData.instance.characterPrefab)
+			{
+				GameObject g = GameObject.Find(hero.name + "(Clone)");
+				if (g && !g.transform.parent) sb.Append(string.Format(inv, "hero view: {0}, facing {1:0}\n", hero.name, g.transform.eulerAngles.y));
+			}
 		return sb.Append(PlayerLine()).ToString();
 	}
 
@@ -160,7 +166,6 @@ public static class Commands
 		PlayerPowerUpListener p = PlayerPowerUpListener.instance;
 		DataManager dm = DataManager.instance;
 		if (!h || !p || !dm) return "no player";
-		if (Environment.GetEnvironmentVariable("DBG") != null) Console.WriteLine("DBG input " + InputController.instance.enabled + " ev " + (TrainUIManager.instance ? TrainUIManager.instance.playerInputEvent + TrainUIManager.instance.canContinue : "-") + " hor " + h.HorMove + " pos " + h.transform.position);
 		float lane = h.RealHorMove / h.MaxRange;
 		string run = !GameManager.instance.isGameActive() ? "stopped" : ValidDatas.instance.IsGamePlaying ? "running" : "paused";
 		string s = string.Format(inv, "player: {0}, lane {1} ({2:0.00}), height {3:0.00}, speed {4:0.00}, distance {5}, coins {6}, score {7}, power-ups:",
@@ -172,10 +177,42 @@ public static class Commands
 		if (p.coinDouble) pu += " double-coins";
 		if (p.IsTripping) pu += " tripped";
 		s += pu.Length > 0 ? pu : " none";
+		s += Ahead(h.transform, h.RealHorMove);
 		DragonAutoMove dragon = DragonAutoMove.dam_Instance;
 		if (dragon && dragon.enableDragon)
 			s += string.Format(inv, ", chaser {0:0.0} behind", Vector3.Distance(dragon.transform.position, h.transform.position));
 		return s;
+	}
+
+	/// <summary>
+	/// What the view shows of the track ahead (40 units): coins, power-ups, jump pads, pits,
+	/// obstacles, foes and the boss, with the lane of the track (L, M, R) when they hold one.
+	/// </summary>
+	static string Ahead(Transform p, float lane)
+	{
+		List<Collider> cols = new List<Collider>();
+		foreach (PlatformLink l in PlatformLink.linkList)
+			if (l) cols.AddRange(l.GetComponentsInChildren<Collider>());
+		foreach (Component c in new Component[] { (Component)UnityEngine.Object.FindObjectOfType(typeof(AppearanceProbability)), Boss01_AI_Listener.instance })
+			if (c) cols.Add(c.GetComponent<Collider>());
+		SortedList<float, string> seen = new SortedList<float, string>();
+		Dictionary<string, Vector2> coins = new Dictionary<string, Vector2>();
+		foreach (Collider c in cols)
+		{
+			GameObject g = c.gameObject;
+			string what = g.GetComponent<CoinObject>() ? "coins" : g.GetComponent<AppearanceProbability>() ? "power-up" : g.GetComponent<JumpTrigger>() ? "jump pad"
+				: g.GetComponent<Boss01_AI_Listener>() ? "boss" : g.GetComponent<EnemyCollisionEvent>() ? "foe" : g.GetComponent<DeathTrigger>() ? (c.bounds.size.x > 3 ? "pit" : "obstacle") : null;
+			Vector3 d = c.bounds.center - p.position + lane * p.right;
+			float z = Vector3.Dot(d, p.forward), x = Vector3.Dot(d, p.right);
+			if (what == null || z < 0 || z > 40) continue;
+			what += c.bounds.size.x > 3 ? "" : x < -1 ? " L" : x > 1 ? " R" : " M";
+			if (what.StartsWith("coins"))
+				coins[what] = coins.ContainsKey(what) ? new Vector2(Mathf.Min(coins[what].x, z), Mathf.Max(coins[what].y, z)) : new Vector2(z, z);
+			else if (!seen.ContainsKey(z)) seen.Add(z, string.Format(inv, "{0} {1:0}", what, z));
+		}
+		foreach (KeyValuePair<string, Vector2> c in coins)
+			if (!seen.ContainsKey(c.Value.x)) seen.Add(c.Value.x, string.Format(inv, "{0} {1:0}-{2:0}", c.Key, c.Value.x, c.Value.y));
+		return seen.Count == 0 ? "" : "\nahead: " + string.Join(", ", seen.Values);
 	}
 
 	static string Percent(float f)

@@ -17,5 +17,6 @@ public static class Program
 			string output = Commands.Run(line);
 			if (output.Length > 0) Console.WriteLine(output);
 		}
+		UnityEngine.PlayerPrefs.Save();
 	}
 }

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -14,7 +13,6 @@ public static partial class Stage
 	public static bool reload;
 	static List<GameObject> roots = new List<GameObject>();
 	static GameObject managers;
-	static Vector3 up = Vector3.up, fwd = Vector3.forward;
 
 	public static void Build()
 	{
@@ -28,6 +26,7 @@ public static partial class Stage
 		Track();
 		StartScreen();
 		foreach (GameObject go in roots) go.SetActive(true);
+		// The loaded scene's first frame runs before any input can come, as on a device.
 		Engine.Step();
 	}
 
@@ -90,8 +89,8 @@ public static partial class Stage
 	{
 		for (int i = 0; i < 10; i++) Tex(i.ToString());
 		Tex("0W");
-		foreach (string s in new[] { "magnet", "shield", "speed" })
-			for (int i = 0; i < 5; i++) Tex("skill/" + s + "/skill_" + s + i);
+		foreach (string s in skills)
+			foreach (string f in Frames(s)) Tex("skill/" + s + "/" + f);
 		foreach (string h in heroes) Tex("Portraits/" + h.Substring(0, h.IndexOf('_')));
 		Tex("Sprites/ReadyGo");
 	}
@@ -172,7 +171,7 @@ public static partial class Stage
 		Add<Camera>(cam);
 		Add<AudioSource>(cam);
 		Add<Camera004Listener>(cam);
-		Add<MoneyCountEvent>(cam).unit = new Texture2D(1, 1);
+		Add<MoneyCountEvent>(cam);
 		Transform start = Go("CameraStart", r, 0, 8, -20).transform;
 		start.localRotation = Quaternion.Euler(25, 0, 0);
 		GameObject intro = Go("IntroCamera", r, 0, 8, -20);
@@ -215,7 +214,7 @@ public static partial class Stage
 		foreach (GameObject e in new[] { magnet, pc.shieldEffect, pc.speedUpEffect }) e.SetActive(false);
 		PlayerControllerHelper h = Add<PlayerControllerHelper>(p);
 		h.hmSettings = new[] { Tilt(0, 0), Tilt(0.1f, 0), Tilt(0.5f, 2) };
-		Add<PlayerPowerUpListener>(p);
+		Add<PlayerPowerUpListener>(p).tripTime = 3;
 		GameObject c1 = Go("CAMERA001", p.transform, 0, 3, -6);
 		c1.transform.localRotation = Quaternion.Euler(15, 0, 0);
 		GameObject cp = Go("CameraPoint", p.transform, 0, 2.5f, -5);

@@ -93,10 +93,10 @@ public static partial class Stage
 		UIPanel panel = s.GetComponent<UIPanel>();
 		Add<MajorUIListener>(s.gameObject).startGameMenuPanel = panel;
 		GameObject start = Button(s, "StartButton", "Start", false);
+		Add<delayCallMenu>(start).menuName = "Tasks";
 		StartButtonListener sb = Add<StartButtonListener>(start);
 		sb.metroPanel = panel;
 		sb.startScene = startScenery;
-		Add<delayCallMenu>(start).menuName = "Tasks";
 		Add<Test>(Button(s, "TestButton", "Speed test", false)).startButton = start;
 		Link(s, "RecordsButton", "Records", "Records");
 		Link(s, "ShopButton", "Shop", "IAP");
@@ -162,7 +162,7 @@ public static partial class Stage
 		Add<LevelLoad>(ts.AgainBtn);
 		Add<LevelLoad>(ts.MenuBtn);
 		ts.ShareBtn = Button(m, "ShareButton", "Share");
-		Link(m, "RecordsButton", "Records", "Records");
+		Link(m, "ScoreTasksButton", "Tasks", "ScoreTasks");
 		CurrentGame cg = Add<CurrentGame>(m.gameObject);
 		Digits(cg, m, "ScoreDigits", "Fraction_", 10);
 		Digits(cg, m, "DistanceDigits", "Distance_", 10);
@@ -190,24 +190,27 @@ public static partial class Stage
 		su.WXBtn = Button(m, "WeChatButton", "WeChat");
 		su.WEICOBtn = Button(m, "WeiboButton", "Weibo");
 
-		m = Menu("Tasks");
-		multyTransformConfig mt = Slide(m.gameObject, 0, 2);
-		Add<taskPanel_Listener>(m.gameObject);
-		Add<BaiduTimeGetter>(m.gameObject);
-		Add<TheDailyTasks>(m.gameObject).TaskNumber = 3;
-		for (int i = 0; i < 3; i++)
+		foreach (string tasks in new[] { "Tasks", "ScoreTasks" })
 		{
-			Transform row = Go("Task" + i, m, 0, 0.5f - 0.4f * i).transform;
-			PanelTask_Listener pt = Add<PanelTask_Listener>(row.gameObject);
-			pt.taskIndex = i;
-			pt.mtConfig = mt;
-			Widgets(pt, row, "taskContent:Task" + i + "Goal,coinAward:Task" + i + "Award,FinishIcon:Task" + i + "Done:done");
-			Add<UIFadeManager>(pt.FinishIcon.gameObject);
+			m = Menu(tasks);
+			multyTransformConfig mt = Slide(m.gameObject, 0, 2);
+			Add<taskPanel_Listener>(m.gameObject);
+			Add<BaiduTimeGetter>(m.gameObject);
+			Add<TheDailyTasks>(m.gameObject).TaskNumber = 3;
+			for (int i = 0; i < 3; i++)
+			{
+				Transform row = Go("Task" + i, m, 0, 0.5f - 0.4f * i).transform;
+				PanelTask_Listener pt = Add<PanelTask_Listener>(row.gameObject);
+				pt.taskIndex = i;
+				pt.mtConfig = mt;
+				Widgets(pt, row, "taskContent:Task" + i + "Goal,coinAward:Task" + i + "Award,FinishIcon:Task" + i + "Done:done");
+				Add<UIFadeManager>(pt.FinishIcon.gameObject);
+			}
+			TaskUI tu = Add<TaskUI>(Go("TaskOfTheDay", m));
+			tu.taskInfo = TaskInfos(3, "Daily task ");
+			tu.TaskContent = Label(tu.transform, "TaskOfTheDayText", "");
+			Link(m, "TasksBack", "Back", tasks == "Tasks" ? "" : "Score");
 		}
-		TaskUI tu = Add<TaskUI>(Go("TaskOfTheDay", m).gameObject);
-		tu.taskInfo = TaskInfos(3, "Daily task ");
-		tu.TaskContent = Label(tu.transform, "TaskOfTheDayText", "");
-		Link(m, "TasksBack", "Back", "");
 
 		m = Menu("Settings");
 		GameObject view = Go("SettingsView", m);

@@ -20,7 +20,7 @@ public static partial class Stage
 	static PlatformLink Piece(string name, int count, bool ground = true)
 	{
 		GameObject root = Go(name, null);
-		PlatformLink link = Add<PlatformLink>(root);
+		PlatformLink link = Add<SimpleLink>(root);
 		Transform t = root.transform;
 		for (int i = 0; i <= count; i++)
 		{

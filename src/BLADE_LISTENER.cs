@@ -17,6 +17,19 @@ public class BLADE_LISTENER : MonoBehaviour
 		bladeList.Add(this);
 	}
 	
+	// Thrown from the player, along the run.
+	void Start()
+	{
+		PlayerControllerHelper pcHelper=PlayerControllerHelper.instance;
+		
+		if(!pcHelper)
+			return;
+		
+		transform.position=pcHelper.collider.bounds.center;
+		
+		transform.rotation=pcHelper.transform.rotation;
+	}
+	
 	void FixedUpdate()
 	{
 		transform.position+=transform.forward*speed;

@@ -22,6 +22,9 @@ public class CoinObject : MonoBehaviour
 			return;
 		collected = true;
 		DataManager.instance.addLevelCoins(1);
+		// Each coin fills the skill gauge; a coin item (one with children) by the red amount.
+		if (BattlePropBlood.instance)
+			BattlePropBlood.instance.updateValue(transform.childCount == 0 ? BattlePropBlood.instance.YellowCoin : BattlePropBlood.instance.RedCoin);
 		MoneyCountEvent mcEvent = FindObjectOfType(typeof(MoneyCountEvent)) as MoneyCountEvent;
 		if (mcEvent)
 			mcEvent.addCoin(transform);

@@ -36,6 +36,8 @@ public class EnemyCollisionEvent : MonoBehaviour
 	
 	public void TriggerEvent()
 	{
+		DataManager.instance.KillCount++;
+		
 		if(hitEffect)
 			BeingHitEffect.instance.PlayEffectObject(hitEffect,transform);
 		

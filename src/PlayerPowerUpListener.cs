@@ -208,6 +208,8 @@ public class PlayerPowerUpListener : MonoBehaviour
             else
             {
                 stopPowerUp(pTypes);
+                isDefining = true;
+                PlayerController.instance.activatePowerUp(pTypes, true);
                 StartCoroutine(define(lTime));
             }
         }
@@ -228,6 +230,8 @@ public class PlayerPowerUpListener : MonoBehaviour
             else
             {
                 stopPowerUp(pTypes);
+                isMagneting = true;
+                PlayerController.instance.activatePowerUp(pTypes, true);
                 StartCoroutine(magnet(lTime));
             }
         }

@@ -21,9 +21,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parentT == null && !go.asset) DestroyNow(go);
-			objects.RemoveAll(g => g.destroyed);
+			while (objects.Exists(g => !g.transform.root.go.asset))
+				foreach (GameObject go in objects.ToArray())
+					if (go.transform.parentT == null && !go.asset) DestroyNow(go);
 			coroutines.Clear();
 			doomed.Clear();
 			touching.Clear();

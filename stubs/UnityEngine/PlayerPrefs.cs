@@ -1,4 +1,4 @@
-// stand-in for the engine's saved preferences, kept in a text file (one "type<TAB>key<TAB>value" a line)
+// stand-in for the engine's saved preferences, kept in a text file (one "type<TAB>key<TAB>value" a line) written by Save, as the app does on quit
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -71,7 +71,6 @@ namespace UnityEngine
 		static void Set(string key, object value)
 		{
 			Prefs[key] = value;
-			Save();
 		}
 
 		static T Get<T>(string key, T defaultValue)
@@ -90,7 +89,7 @@ namespace UnityEngine
 
 		public static void DeleteKey(string key)
 		{
-			if (Prefs.Remove(key)) Save();
+			Prefs.Remove(key);
 		}
 	}
 }
