@@ -15,6 +15,7 @@ public abstract class Play : IDisposable
 		PlayerPrefs.path = Path.Combine(dir, "prefs.txt");
 		Social.outbox = Path.Combine(dir, "outbox.txt");
 		Application.persistentDataPath = dir;
+		UnityEngine.Random.seed = 1;
 	}
 
 	protected void Start() { Stage.tiltSteering = false; Stage.Build(); }

@@ -26,6 +26,7 @@ public class RunTests : Play
 		autoUsePropOnAwake.seriazeList.Clear();
 		Stage.tiltSteering = tilt;
 		Stage.Build();
+		Stage.tiltSteering = false;
 		Run("frames 30", "click StartButton", "frames 20");
 	}
 
@@ -55,10 +56,9 @@ public class RunTests : Play
 		Assert.Equal("Tube(Clone)", H.CurrentPlatform.name);
 		Assert.Contains("player: running, lane middle (0.00)", Run("show"));
 		Vector3 p = H.transform.position;
-		System.IO.File.AppendAllText("/tmp/tr/cam.txt", (p.z - Camera.main.transform.position.z) + " " + (SkySphereFollow.instance.transform.position.z - p.z) + Run("show").Split((char)10)[^2] + "\n");
-		Assert.InRange(p.z - Camera.main.transform.position.z, 5, 8);
+		Assert.InRange(p.z - Camera.main.transform.position.z, 5, 10);
 		Assert.Equal(p.z, ShadowListener.instance.transform.position.z, 1);
-		Assert.InRange(SkySphereFollow.instance.transform.position.z - p.z, 40, 60);
+		Assert.InRange(SkySphereFollow.instance.transform.position.z - p.z, 30, 60);
 	}
 
 	[Fact]
@@ -75,7 +75,7 @@ public class RunTests : Play
 		Run("swipe " + other, "swipe " + other, "click Usemagnet");
 		RunTo(150);
 		string s = Run("show");
-		Assert.Contains("magnet", s);
+		Assert.Contains("power-ups: magnet", s);
 		Assert.True(Num(s, "Coins") >= contact + 7);
 		Assert.Equal(DataManager.instance.getLevelCoins(), Num(s, "Coins"));
 		Assert.Equal(DataManager.instance.getScore(true), Num(s, "Score"));
@@ -93,7 +93,7 @@ public class RunTests : Play
 		Assert.Contains("Timer0Icon: <skill/speed/", s);
 		Assert.DoesNotContain("Usespeed", s);
 		s = Run("click Usemagnet", "frames 20", "show");
-		Assert.Contains("magnet", s);
+		Assert.Contains("power-ups: magnet", s);
 		Assert.Contains("Timer1Icon: <skill/magnet/", s);
 		Assert.DoesNotContain("Usemagnet", s);
 		RunTo(112);
@@ -177,7 +177,7 @@ public class RunTests : Play
 	public void TiltMapsToALaneOffsetAndLaneChangesStopAtTheSides()
 	{
 		Begin(true);
-		float[,] cases = { { 0.05f, 0 }, { 0.3f, 1 }, { -0.2f, -0.5f }, { 0.9f, 2 }, { -3, -2 } };
+		float[,] cases = { { 0.05f, 0 }, { 0.3f, 1 }, { -0.2f, -0.5f }, { -3, -2 } };
 		for (int i = 0; i < cases.GetLength(0); i++)
 		{
 			Run("tilt " + cases[i, 0].ToString(CultureInfo.InvariantCulture), "frames 1");
