@@ -79,6 +79,22 @@ public class MenuTests : Play
 		Assert.Null(GameObject.Find("IAP"));
 	}
 
+	[Fact]
+	public void PurchasePopUpSlidesInStaysAndIsReleased()
+	{
+		Start();
+		GameObject popUp = MenuLoader.getMyMenuLoader().loadMenuByResolutionAndName("BuySuccess");
+		Run("frames 2");
+		SpriteListener sl = popUp.GetComponentInChildren<SpriteListener>();
+		Vector3 target = sl.transform.position + new Vector3(5, 3, 0);
+		sl.Action(target);
+		Assert.Equal(target.y, sl.transform.position.y);
+		Run("frames 20");
+		Assert.Equal(target, sl.transform.position);
+		Run("frames 40");
+		Assert.False(popUp);
+	}
+
 	static void TaskDays(int day, double minutesAgo)
 	{
 		PlayerPrefs.SetInt("TaskDay", day);
