@@ -3,6 +3,5 @@ public enum TutorialType
 	Jump,
 	Slide,
 	LeftSlot,
-	RightSlot,
-	Attack
+	RightSlot
 }

@@ -9,6 +9,5 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = clip != null; }
-		public void Stop() { playing = false; }
 	}
 }

@@ -16,8 +16,6 @@ namespace UnityEngine
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, false)
 		{
 			asset = Engine.buildingPrefabs;
@@ -69,9 +67,8 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			foreach (object a in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (FieldInfo f in a.GetType().GetFields())
-					if (f.GetValue(a) is Type need && GetComponent(need) == null) AddComponent(need);
+			foreach (RequireComponent a in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(a.m_Type0) == null) AddComponent(a.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
 			components.Add(c);
@@ -85,13 +82,6 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type && !c.destroyed) return c;
 			return null;
 		}
 
@@ -134,7 +124,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options, false); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
