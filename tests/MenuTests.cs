@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -129,6 +133,33 @@ public class MenuTests : Play
 		Assert.Equal(5, PlayerPrefs.GetInt("TaskDay"));
 		Assert.Equal(paid, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal(paid == 0, before == PlayerPrefs.GetString("TaskTimeStr"));
+	}
+
+	[Fact]
+	public void NetworkTimeFromTheDateHeaderRollsTheTask()
+	{
+		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		Task.Run(() =>
+		{
+			while (true)
+				using (TcpClient c = server.AcceptTcpClient())
+				{
+					NetworkStream ns = c.GetStream();
+					ns.ReadExactly(new byte[16]);
+					ns.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nDate: Mon, 01 Mar 2027 10:00:00 GMT\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+				}
+		});
+		string host = WWW.host;
+		WWW.host = "127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port;
+		try
+		{
+			PlayerPrefs.SetString("TaskTimeStr", new DateTime(2027, 2, 1).ToString());
+			Start();
+			Run("frames 100");
+			Assert.Equal(new DateTime(2027, 3, 1, 10, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString(), PlayerPrefs.GetString("TaskTimeStr"));
+		}
+		finally { WWW.host = host; server.Stop(); }
 	}
 
 	[Fact]
