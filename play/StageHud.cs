@@ -166,9 +166,11 @@ public static partial class Stage
 		}
 
 		m = Menu("Prop");
+		itemManager im = Add<itemManager>(m.gameObject);
+		im.propButtons = new addButtonListener[3];
 		for (int i = 0; i < 3; i++)
 		{
-			addButtonListener ab = Add<addButtonListener>(Button(m, "PropSlot" + i, "+"));
+			addButtonListener ab = im.propButtons[i] = Add<addButtonListener>(Button(m, "PropSlot" + i, "+"));
 			ab.defaultIcon = new Texture2D(1, 1);
 			ab.uiTexture = Add<UITexture>(ab.gameObject);
 			ab.countLabel = Label(ab.transform, "PropCount" + i, "0");

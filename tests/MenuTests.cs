@@ -3,7 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -140,23 +140,29 @@ public class MenuTests : Play
 	{
 		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
 		server.Start();
-		Task.Run(() =>
+		new Thread(() =>
 		{
-			while (true)
-				using (TcpClient c = server.AcceptTcpClient())
-				{
-					NetworkStream ns = c.GetStream();
-					ns.ReadExactly(new byte[16]);
-					ns.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nDate: Mon, 01 Mar 2027 10:00:00 GMT\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
-				}
-		});
+			try
+			{
+				while (true)
+					using (TcpClient c = server.AcceptTcpClient())
+					{
+						NetworkStream ns = c.GetStream();
+						StreamReader request = new StreamReader(ns);
+						while (request.ReadLine() != "") { }
+						ns.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nDate: Mon, 01 Mar 2027 10:00:00 GMT\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+					}
+			}
+			catch (SocketException) { }
+		}) { IsBackground = true }.Start();
 		string host = WWW.host;
 		WWW.host = "127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port;
 		try
 		{
-			PlayerPrefs.SetString("TaskTimeStr", new DateTime(2027, 2, 1).ToString());
+			string saved = new DateTime(2027, 2, 1).ToString();
+			PlayerPrefs.SetString("TaskTimeStr", saved);
 			Start();
-			Run("frames 100");
+			for (int i = 0; i < 140 && PlayerPrefs.GetString("TaskTimeStr") == saved; i++) { Thread.Sleep(25); Run("frames 1"); }
 			Assert.Equal(new DateTime(2027, 3, 1, 10, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString(), PlayerPrefs.GetString("TaskTimeStr"));
 		}
 		finally { WWW.host = host; server.Stop(); }

@@ -108,6 +108,19 @@ public class SceneTests : Play
 	}
 
 	[Fact]
+	public void PropMenuSlotsShowTheHerosBoughtPropsAndCounts()
+	{
+		PlayerPrefs.SetString("foreverData0", "skill_magnet0");
+		PlayerPrefs.SetInt("skill_magnet0propCount0", 3);
+		Start();
+		string s = Run("frames 60", "click HeroesButton", "frames 30", "click PropButton", "frames 60", "show");
+		Assert.Contains("PropSlot0: + <skill/magnet/skill_magnet", s);
+		Assert.Contains("PropCount0: 3", s);
+		Assert.Contains("PropSlot1: + <>", s);
+		Assert.DoesNotContain("PropCount1", s);
+	}
+
+	[Fact]
 	public void DistanceAchievementUnlocksItsCoinItemAndIsSaved()
 	{
 		PlayerPrefs.SetInt("TrainOver", 1);
