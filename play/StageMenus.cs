@@ -46,6 +46,18 @@ public static partial class Stage
 		return l;
 	}
 
+	/// <summary>
+	/// A tile of the start screen: it fades the screen out, then its own manager opens its menu.
+	/// </summary>
+	static void Tile(Transform s, string name, string text, string menu)
+	{
+		GameObject t = Button(s, name, text);
+		Add<MenuClick>(t).metroPanel = s.GetComponent<UIPanel>();
+		startGameMenuManager own = Add<startGameMenuManager>(t);
+		own.linkMenu = menu;
+		Add<StartMenuClick>(t).sgmManager = own;
+	}
+
 	static multyTransformConfig Slide(GameObject g, float dx, float dy = 0)
 	{
 		multyTransformConfig m = Add<multyTransformConfig>(g);
@@ -98,13 +110,11 @@ public static partial class Stage
 		sb.metroPanel = panel;
 		sb.startScene = startScenery;
 		Add<Test>(Button(s, "TestButton", "Speed test", false)).startButton = start;
-		Link(s, "RecordsButton", "Records", "Records");
-		Link(s, "ShopButton", "Shop", "IAP");
-		Link(s, "SettingsButton", "Settings", "Settings");
+		Tile(s, "RecordsButton", "Records", "Records");
+		Tile(s, "ShopButton", "Shop", "IAP");
+		Tile(s, "SettingsButton", "Settings", "Settings");
 		Add<NewCharacterSelect_Trigger>(Button(s, "HeroesButton", "Heroes")).characterSelectScene = heroScene;
-		GameObject tasks = Button(s, "TasksButton", "Tasks");
-		Add<MenuClick>(tasks).metroPanel = panel;
-		Add<StartMenuClick>(tasks).sgmManager = managers.GetComponent<startGameMenuManager>();
+		Tile(s, "TasksButton", "Tasks", "Tasks");
 		GameObject tip = Go("TipPanel", s, 0, -0.8f);
 		Slide(tip, 0, -1);
 		GameObject tipCam = Go("TipCamera", tip.transform);

@@ -4,13 +4,14 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Opens menus by name: the open ones fade out and are released, the linked one is loaded and its
-/// root panel fades from 0 to the asked alpha. An empty linkMenu only closes.
+/// root panel fades from 0 to the asked alpha. An empty linkMenu only closes, and the start screen
+/// shows again. A tile's own manager keeps its menu; the first one woken is the shared instance.
 /// </summary>
 public class startGameMenuManager : MonoBehaviour {
 	public static startGameMenuManager instance;
 	public string linkMenu;
 	public float fadeSpeed = 0.1f;
-	private List<UIPanel> menus = new List<UIPanel>();
+	private static List<UIPanel> menus = new List<UIPanel>();
 	
 	public bool hasMenu{
 		get{
@@ -20,12 +21,15 @@ public class startGameMenuManager : MonoBehaviour {
 	}
 	
 	void Awake(){
-		instance = this;
+		if(!instance) instance = this;
 	}
 	
 	public void transitionInAll(float alpha){
 		transitionOutAll();
-		if(string.IsNullOrEmpty(linkMenu)) return;
+		if(string.IsNullOrEmpty(linkMenu)){
+			if(MajorUIListener.instance) MajorUIListener.instance.startGameMenuPanel.alpha = alpha;
+			return;
+		}
 		GameObject menu = MenuLoader.getMyMenuLoader().loadMenuByResolutionAndName(linkMenu);
 		UIPanel panel = menu.GetComponent<UIPanel>();
 		panel.alpha = 0;

@@ -13,7 +13,7 @@ public class MenuTests : Play
 	public void MenuLinksFadeInReleaseAndTipShows()
 	{
 		Start();
-		Run("frames 60", "click RecordsButton", "frames 3");
+		Run("frames 60", "click RecordsButton", "frames 9");
 		UIPanel records = GameObject.Find("Records").GetComponent<UIPanel>();
 		Assert.InRange(records.alpha, 0.05f, 0.5f);
 		Run("frames 30");
@@ -21,8 +21,10 @@ public class MenuTests : Play
 		Assert.Null(GameObject.Find("Tasks"));
 		Run("click RecordsBack", "frames 30");
 		Assert.False(records);
-		string s = Run("frames 200", "show");
+		string s = Run("click ShopButton", "frames 5", "click ShopButton", "frames 20", "click ShopBack", "frames 200", "show");
+		Assert.Contains("[StartMenu]\n  StartButton: Start\n", s);
 		Assert.DoesNotContain("[Records]", s);
+		Assert.DoesNotContain("[IAP]", s);
 		Assert.Contains("Tip: Tip: swipe up to jump", s);
 		Assert.Contains("Theme: Forest run", s);
 		Assert.Contains("[ThemePanel] hidden", Run("click StartButton", "frames 20", "show"));
@@ -115,6 +117,9 @@ public class MenuTests : Play
 		string s = Run("frames 100", "show");
 		Assert.Contains("Task0Goal: No coins, no relive\n  Task0Award: 100\n  Task0Done: done\n  Task1Goal: Jump 20 times\n  Task1Award: 200\n  Task2Goal: Run 10000\n  Task2Award: 300\n", s);
 		Assert.Contains("TaskOfTheDayText: Daily task 2", s);
+		s = Run("click TasksButton", "frames 30", "click TasksBack", "frames 30", "click TasksButton", "frames 30", "show");
+		Assert.Contains("[StartMenu] hidden\n", s);
+		Assert.Contains("[Tasks]\n  TasksBack: Back\n", s);
 		Assert.Equal(5, PlayerPrefs.GetInt("TaskDay"));
 		Assert.Equal(100, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.True(PlayerPrefs.HasKey("Achieve5_0"));
