@@ -55,12 +55,10 @@ public static class Commands
 			string name = w[0] == "click" ? line.Trim().Substring(6).Trim() : w[1];
 			GameObject go = GameObject.Find(name);
 			if (!go) return "no object named " + name;
+			Collider col = go.GetComponent<Collider>();
+			if (col && !col.enabled) return name + " takes no clicks now";
 			if (w[0] == "click")
-			{
-				Collider col = go.GetComponent<Collider>();
-				if (col && !col.enabled) return name + " takes no clicks now";
 				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-			}
 			else
 			{
 				UIInput input = go.GetComponent<UIInput>();

@@ -107,7 +107,9 @@ public static partial class Stage
 		nl.TipPoint = Go("TipPoint", m).transform;
 		Transform lp = Go("LockPanel", b).transform;
 		nl.lockPanels = new[] { Add<UIPanel>(lp.gameObject) };
-		nc.name_Input = Add<UIInput>(Go("NameInput", lp));
+		GameObject input = Go("NameInput", lp);
+		Box(input, Vector3.zero, new Vector3(0.6f, 0.2f, 0.1f), false);
+		nc.name_Input = Add<UIInput>(input);
 		nc.uif_NameCard = Add<UIFadeManager>(Button(lp, "NameCard", "Rename", false));
 		Add<GAMEMENUBUTTONLISTENER>(Button(lp, "ReturnButton", "Return", false)).linkMenu = "";
 		string[] links = { "ChartButton:All heroes:Charts", "LevelUpButton:Level up:LEVELUP", "HeroShopButton:Shop:IAP", "PropButton:Props:Prop" };

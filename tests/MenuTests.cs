@@ -43,7 +43,11 @@ public class MenuTests : Play
 		Assert.Contains("hero view: Archer_02, facing 180\n", s);
 		Assert.DoesNotContain("Knight_01", s);
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
-		Run("click ChartButton", "frames 40");
+		Run("click ChartButton", "frames 40", "click ChartBack", "frames 40", "click ReturnButton", "frames 5");
+		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
+		Assert.Contains("hero view: Archer_02", Run("click HeroesButton", "frames 30", "show"));
+		Run("click PrevHero", "frames 5", "click ChartButton", "frames 40");
+		Assert.Equal(0, PlayerPrefs.GetInt("SelectedCharacter"));
 		Assert.Contains("HeroName2: Mage", Run("show"));
 		Transform view = GameObject.Find("ChartView").transform;
 		float x = view.position.x;
@@ -53,6 +57,8 @@ public class MenuTests : Play
 		Assert.Contains("GrooveTitle: Skill upgrades", s);
 		Assert.Contains("GrooveFrame: frame", s);
 		Assert.Equal(2, itemManager.characterId);
+		Run("click ReturnButton", "frames 5");
+		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
 	}
 
 	[Fact]
@@ -62,6 +68,8 @@ public class MenuTests : Play
 		Run("frames 60", "click HeroesButton", "frames 30", "click NameCard", "frames 20", "type NameInput Bolt Star");
 		Assert.Equal("Bolt Star", StaticData.instance.getCharacterTitle(0));
 		Assert.Equal("Bolt+Star", PlayerPrefs.GetString("CharacterName0"));
+		Assert.Equal("NameInput takes no clicks now", Run("click PrevHero", "frames 5", "type NameInput Merlin").Trim());
+		Assert.Equal("Bolt Star", StaticData.instance.getCharacterTitle(0));
 		Start();
 		Assert.Contains("NameInput: [Bolt Star]", Run("frames 60", "click HeroesButton", "frames 30", "show"));
 	}
