@@ -115,12 +115,15 @@ public static partial class Stage
 		Add<obstacleJumpTrigger>(pad);
 
 		Transform b = Piece("Barrier", 20).transform;
+		// The barrel's up runs along the track (local z is down); its relive getter hears the crash first.
 		Transform group = Go("BarrierGroup", b, 0, 0, 20).transform;
-		GameObject barrel = Zone(group, "Barrel", 0, 1, 1.2f, 1.6f);
-		Add<DeathTrigger>(barrel);
+		GameObject barrel = Go("Barrel", group);
+		Box(barrel, new Vector3(0, 0, -0.6f), new Vector3(1.6f, 1, 1.2f), true);
 		Add<obstaclePointGetter>(barrel);
+		Add<DeathTrigger>(barrel);
 		GameObject safe = Go("SafeBox", group);
-		Box(safe, new Vector3(0, 0.6f, 0), new Vector3(2, 1.2f, 4), false).enabled = false;
+		Box(safe, new Vector3(0, 0, -0.6f), new Vector3(2, 4, 1.2f), false).enabled = false;
+		group.localRotation = Quaternion.Euler(90, 0, 0);
 		Add<BarrelListener>(barrel).safeBox = safe.GetComponent<BoxCollider>();
 
 		PlatformLink pit = Piece("Pit", 20, false);

@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Keeps the last relive getter the player passed; on relive it walks the player back from that
 /// getter's node to the safe point it computed (without one, the pit's or the ground piece's relive
-/// point is used), then raises rEvent.
+/// point is used), then lets the run go on with the HUD back and raises rEvent.
 /// </summary>
 public class CharacterReliveListener : MonoBehaviour
 {
@@ -64,6 +64,8 @@ public class CharacterReliveListener : MonoBehaviour
 		}
 		else if(RELIVEPOINTLISTENER.instance)
 			RELIVEPOINTLISTENER.instance.Relive();
+		
+		GameManager.instance.gameRelive(true);
 		
 		if(rEvent!=null)
 			rEvent();

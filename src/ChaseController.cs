@@ -41,11 +41,12 @@ public class ChaseController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// While the player is put back, the dragon is kept just behind and falls back afterwards.
+	/// While the player is put back, the dragon is kept behind the relive point and falls back
+	/// afterwards.
 	/// </summary>
 	public void Relive()
 	{
-		DragonAutoMove.dam_Instance.ResetDragon();
+		DragonRelivePointGetter.drp_Instance.ResetPlatform();
 		
 		DragonAutoMove.dam_Instance.resetSpeed();
 	}

@@ -57,12 +57,12 @@ public class GameManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Lets the run go on after EndGame or a lost life; a lost life is relived (walked back to a
-	/// safe point), otherwise the input comes back. reloadHUD brings the HUD back.
+	/// Lets the run go on after EndGame or a lost life; a lost life is first relived (walked back to a
+	/// safe point, which then calls this again), otherwise the input comes back. reloadHUD brings the
+	/// HUD back.
 	/// </summary>
 	public void gameRelive(bool reloadHUD)
 	{
-		gameActive=true;
 		if(playerDead)
 		{
 			playerDead=false;
@@ -70,9 +70,10 @@ public class GameManager : MonoBehaviour
 			startGameMenuManager.instance.transitionOutAll();
 			CameraController.instance.enabled=true;
 			CharacterReliveListener.instance.Relive();
+			return;
 		}
-		else
-			InputController.instance.startGame();
+		gameActive=true;
+		InputController.instance.startGame();
 		if(reloadHUD)
 			MenuLoader.getMyMenuLoader().loadMenuByResolutionAndName("BattleProp");
 	}

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// A track piece. The player's target walks its guide points, pointStep apart, at the player's
 /// forward speed; when they run out the player goes on to exitLinks[0]. The next link is made when
 /// the player first walks this one: BossListener's choice in boss mode, else the first name of
-/// teamNameList loaded from Resources, attached at exits[0].
+/// teamNameList loaded from Resources, attached at exits[0], with its obstacles' relive points bound.
 /// </summary>
 public class PlatformLink : MonoBehaviour
 {
@@ -97,6 +97,8 @@ public class PlatformLink : MonoBehaviour
 		PlatformLink next=Instantiate(target) as PlatformLink;
 		next.teamNameList=names;
 		next.Link(exits[0]);
+		foreach(obstaclePointGetter getter in next.GetComponentsInChildren<obstaclePointGetter>())
+			getter.bindPlatform(next);
 	}
 	
 	/// <summary>

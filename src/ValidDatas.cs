@@ -13,8 +13,9 @@ public class ValidDatas : MonoBehaviour
 	public float preViewScale = 1;
 	public float preViewDistance = 0;
 	
+	// The relive walk back stays short of dragonNearDistance, so the chaser is put back behind the player.
 	public float dragonNearDistance = 10;
-	public float turnBackDistance = 20;
+	public float turnBackDistance = 6;
 	
 	public float Time_TipArrowLoopOnce = 1;
 	

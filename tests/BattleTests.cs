@@ -55,10 +55,20 @@ public class BattleTests : Play
 		Assert.Contains("player: stopped", dead);
 		Assert.Contains("Life2: heart", dead);
 		Assert.DoesNotContain("Life3", dead);
-		float crash = Hero.transform.position.z, least = crash;
+		DataManager dm = DataManager.instance;
+		int distance = dm.getDistance(), score = dm.getScore(true);
+		RelivePointGetter getter = CharacterReliveListener.instance.currentRpGetter;
+		Assert.IsType<obstaclePointGetter>(getter);
+		float crash = Hero.transform.position.z, least = crash, node = Hero.CurrentPlatform.walkGuidarPoints[getter.reliveIndex].position.z;
+		Assert.InRange(node - crash, 0, 2);
 		Run("click ReliveButton");
-		Drive(() => { least = Mathf.Min(least, Hero.transform.position.z); return false; }, 60);
-		Assert.True(least < crash - ValidDatas.instance.turnBackDistance, least + " vs " + crash);
+		Assert.True(Drive(() => { least = Mathf.Min(least, Hero.transform.position.z); return GameManager.instance.isGameActive(); }, 60));
+		Assert.InRange(least, node - ValidDatas.instance.turnBackDistance, crash - 2);
+		Assert.Equal(distance, dm.getDistance());
+		Assert.Equal(score, dm.getScore(true));
+		Assert.False(getter);
+		Assert.InRange(Hero.transform.position.z - DragonAutoMove.dam_Instance.transform.position.z, PlayerPowerUpListener.instance.dangerousDistance, ValidDatas.instance.dragonNearDistance);
+		Run("frames 20");
 		Assert.Contains("player: running", Run("show"));
 		Assert.True(Hero.transform.position.z > least);
 		Assert.Equal(0, PlayerPrefs.GetInt("ResurrectionNumber"));
@@ -130,7 +140,7 @@ public class BattleTests : Play
 	[Fact]
 	public void Pause_HoldsTheRun_AndContinueBringsThePanelsBack()
 	{
-		Begin();
+		Begin("ResurrectionNumber", 1);
 		Run("frames 100");
 		Transform left = GameObject.Find("LeftPanel").transform, right = GameObject.Find("RightPanel").transform;
 		Vector3 l = left.position, r = right.position;
@@ -142,10 +152,13 @@ public class BattleTests : Play
 		Assert.Contains("player: paused", s);
 		Assert.Equal(z, Hero.transform.position.z);
 		Assert.True(left.position.x < l.x && right.position.x > r.x);
+		Run("click ReliveButton", "swipe left");
+		Assert.Equal(1, PlayerPrefs.GetInt("ResurrectionNumber"));
 		Run("click ContinueButton", "frames 40");
 		s = Run("show");
 		Assert.DoesNotContain("[ContinueGame]", s);
-		Assert.Contains("player: running", s);
+		Assert.Contains("player: running, lane middle", s);
+		Assert.Single(ScreenRoot.all, m => m.name == "BattleProp");
 		Assert.True(Hero.transform.position.z > z);
 		Assert.Equal(l, left.position);
 		Assert.Equal(r, right.position);
