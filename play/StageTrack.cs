@@ -160,6 +160,8 @@ public static partial class Stage
 		boss.npcPoints = new Transform[3];
 		for (int i = 0; i < 3; i++) boss.npcPoints[i] = Go("NpcPoint" + i, bo.transform, i - 1, i == 1 ? 3.5f : 2, -1).transform;
 		boss.targetTransform = Go("FocusPoint", bo.transform, 0, 3, 6).transform;
+		// The beaten boss runs slower than the player, falls behind and goes with its released piece.
+		boss.escapeSpeed = 0.3f;
 		boss.runClip = Clip("run", 0.6f, WrapMode.Loop);
 		boss.underAtkClip = Clip("underAttack", 0.5f);
 		boss.attack01Clip = Clip("attack01", 1);

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 /// forward speed; when they run out the player goes on to exitLinks[0]. The next link is made when
 /// the player first walks this one: BossListener's choice in boss mode, else the first name of
 /// teamNameList loaded from Resources, attached at exits[0], with its obstacles' relive points bound.
+/// Leaving a link releases the one two links behind it.
 /// </summary>
 public class PlatformLink : MonoBehaviour
 {
@@ -116,6 +117,14 @@ public class PlatformLink : MonoBehaviour
 	{
 		if(exitLinks.Length==0)
 			return;
+		// Two pieces stay behind the player for the relive walk back and the chaser's reset.
+		PlatformLink pre=RelivePointGetter.preConnectLink(this);
+		PlatformLink passed=pre?RelivePointGetter.preConnectLink(pre):null;
+		if(passed)
+		{
+			linkList.Remove(passed);
+			Destroy(passed.gameObject);
+		}
 		PlatformLink next=exitLinks[0];
 		currentPrePlatform=this;
 		next.startIndex=0;

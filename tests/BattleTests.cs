@@ -101,6 +101,21 @@ public class BattleTests : Play
 		Assert.Equal(Hero.maxSpeed, Hero.maxForwardSpeed);
 		Assert.True(Drive(() => PlayerPrefs.GetInt("TotalDiamond") == 1, 600, true));
 		Assert.Equal(100, PlayerPrefs.GetInt("TotalCoins"));
+		Assert.True(Drive(() => !boss, 1000, true));
+		Assert.True(PlatformLink.linkList.Count <= 4);
+		PlayerPrefs.SetInt("WaveCount", 3);
+		Assert.True(Drive(() => Open("BossTip"), 2500, true));
+		Run("frames 20");
+		Assert.Contains("Round: 2", Run("show"));
+		boss = Boss01_AI_Listener.instance;
+		Assert.True(Drive(() => boss.isAIStarted && escorts() == 0, 900, true, () => Run("click SwordButton", "frames 10")));
+		Assert.True(Drive(() => Open("Boss_BeatOut"), 600, true));
+		Run("frames 20");
+		s = Run("show");
+		Assert.Contains("BossCoin: 200\n", s);
+		Assert.Contains("BossDiamond: 2\n", s);
+		Assert.True(Drive(() => PlayerPrefs.GetInt("TotalDiamond") == 3, 600, true));
+		Assert.Equal(300, PlayerPrefs.GetInt("TotalCoins"));
 	}
 	[Fact]
 	public void GameOver_ShowsTheRun_SharesTheCapture_AndKeepsTheRecords()
