@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Swipes (or arrow keys) become turns at junctions, lane changes, jumps, slides and, with free
+/// Swipes become turns at junctions, lane changes, jumps, slides and, with free
 /// horizontal movement, dodges; a tap attacks; with free horizontal movement the tilt steers.
 /// Switched on by startGame and off by gameOver.
 /// </summary>
@@ -73,15 +73,6 @@ public class InputController : MonoBehaviour
 	{
 		if(freeHorizontalMovement)
 			pcHelper.moveHorizontalByAcceleration(Input.acceleration.x);
-		
-		if(Input.GetKeyDown(KeyCode.LeftArrow))
-			horizontal(false);
-		if(Input.GetKeyDown(KeyCode.RightArrow))
-			horizontal(true);
-		if(Input.GetKeyDown(KeyCode.UpArrow))
-			up();
-		if(Input.GetKeyDown(KeyCode.DownArrow))
-			down();
 		
 		if(Input.GetMouseButtonDown(0))
 		{

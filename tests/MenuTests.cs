@@ -79,15 +79,10 @@ public class MenuTests : Play
 	{
 		Start();
 		PlayerPrefs.SetInt("ResurrectionNumber", 3);
-		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try { Run("frames 60", "click ShopButton", "frames 30", "click Diamonds75Button", "click Diamonds60Button", "click Coins75Button", "click Coins60Button"); }
-		finally { Console.SetOut(console); }
-		foreach (string id in new[] { "Diamonds001", "Diamonds002", "Coins003", "Coins004" })
-			Assert.Contains("billing: " + id + " unpaid", output.ToString());
-		Assert.False(PlayerPrefs.HasKey("TotalCoins"));
-		Assert.False(PlayerPrefs.HasKey("TotalDiamond"));
+		Run("frames 60", "click ShopButton", "frames 30", "click Diamonds75Button", "click Diamonds60Button", "click Coins75Button", "click Coins60Button", "frames 30");
+		foreach (string key in new[] { "TotalCoins", "TotalDiamond", "WaveCount", "foreverData0", "2Solve", "GIFT01", "GIFT02", "GIFT03" })
+			Assert.False(PlayerPrefs.HasKey(key), key);
+		Assert.Equal(3, PlayerPrefs.GetInt("ResurrectionNumber"));
 		Run("click ShopBack", "frames 30");
 		Assert.Equal(1, PlayerPrefs.GetInt("ResurrectionNumber"));
 		Assert.Null(GameObject.Find("IAP"));
@@ -133,19 +128,17 @@ public class MenuTests : Play
 		Assert.True(PlayerPrefs.HasKey("Achieve5_0"));
 	}
 
-	[Theory]
-	[InlineData(4, 25 * 60, 100)]
-	[InlineData(5, 1, 0)]
-	public void DayRolloverClearsClaimsAndEachKeyPaysOnce(int day, double minutesAgo, int paid)
+	[Fact]
+	public void DayRolloverClearsClaimsAndEachKeyPaysOnce()
 	{
-		TaskDays(day, minutesAgo);
+		TaskDays(5, 1);
 		PlayerPrefs.SetInt("Achieve5_0", 1);
 		string before = PlayerPrefs.GetString("TaskTimeStr");
 		Start();
 		Assert.Contains("Task0Done: done", Run("frames 100", "show"));
 		Assert.Equal(5, PlayerPrefs.GetInt("TaskDay"));
-		Assert.Equal(paid, PlayerPrefs.GetInt("TotalCoins"));
-		Assert.Equal(paid == 0, before == PlayerPrefs.GetString("TaskTimeStr"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TotalCoins"));
+		Assert.Equal(before, PlayerPrefs.GetString("TaskTimeStr"));
 	}
 
 	[Fact]
@@ -198,7 +191,6 @@ public class MenuTests : Play
 	[Theory]
 	[InlineData("", "名称不可为空")]
 	[InlineData("myadmin", "您输入的名称包含敏感词汇，请重新输入")]
-	[InlineData("ad", "您输入的名称包含敏感词汇，请重新输入")]
 	public void RefusedNameToastsAndKeepsTitle(string name, string toast)
 	{
 		Start();

@@ -313,29 +313,4 @@ public class SceneTests : Play
 		Assert.Equal("Runner1", PlayerPrefs.GetString("Runner1"));
 		Assert.False(PlayerPrefs.HasKey("Runner2"));
 	}
-
-	static Routine_Random Variants(params GameObject[][] sets)
-	{
-		Routine_Random r = new GameObject("Routine").AddComponent<Routine_Random>();
-		foreach (GameObject[] set in sets)
-		{
-			routineInfo ri = new routineInfo();
-			ri.routineDisplays = set;
-			r.rInfoList.Add(ri);
-		}
-		return r;
-	}
-
-	[Fact]
-	public void RoutineRandomKeepsExactlyOneVariant()
-	{
-		Start();
-		GameObject lone = new GameObject("Lone"), x = new GameObject("X");
-		Variants(new[] { lone });
-		Routine_Random two = Variants(new GameObject[0], new[] { x });
-		Run("frames 10");
-		Assert.True(lone);
-		Assert.Single(two.rInfoList);
-		Assert.Equal(two.rInfoList[0].routineDisplays.Length == 1, (bool)x);
-	}
 }

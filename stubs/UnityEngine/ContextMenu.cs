@@ -6,8 +6,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
 	public class ContextMenu : Attribute
 	{
-		public readonly string menuItem;
-
-		public ContextMenu(string itemName) { menuItem = itemName; }
+		public ContextMenu(string itemName) { }
 	}
 }

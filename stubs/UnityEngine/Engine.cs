@@ -1,4 +1,4 @@
-// Stand-in for the engine's player loop, driven by the start and by tests: Reset, Step, Run.
+// Stand-in for the engine's player loop, driven by the start and by tests: Reset, Step.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,11 +30,6 @@ namespace UnityEngine
 			buildingPrefabs = false;
 			Time.Reset();
 			Input.Reset();
-		}
-
-		public static void Run(int frames)
-		{
-			for (int i = 0; i < frames; i++) Step();
 		}
 
 		public static void Step()

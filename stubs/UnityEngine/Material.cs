@@ -1,13 +1,8 @@
-// Stand-in for the engine's material: texture offsets.
-using System.Collections.Generic;
-
+// Stand-in for the engine's material: texture offsets are taken and not drawn (no renderer is rebuilt).
 namespace UnityEngine
 {
 	public class Material : Object
 	{
-		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-
-		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; offsets.TryGetValue(propertyName, out v); return v; }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { }
 	}
 }

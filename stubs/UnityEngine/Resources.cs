@@ -8,7 +8,6 @@ namespace UnityEngine
 		static Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
 		public static void Register(string path, Object asset) { assets[path] = asset; }
-		public static void Clear() { assets.Clear(); }
 
 		public static Object Load(string path)
 		{
