@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The hero view's return button: tells its listeners that still exist (the choice is saved),
-/// closes the hero scenery and view, and opens linkMenu.
+/// The hero view's return button: tells its listeners (the choice is saved), closes the hero
+/// scenery and view, and opens linkMenu.
 /// </summary>
 public class GAMEMENUBUTTONLISTENER : MonoBehaviour {
 	public delegate void GameMenuEvent();
@@ -15,9 +15,7 @@ public class GAMEMENUBUTTONLISTENER : MonoBehaviour {
 	}
 	
 	void OnClick(){
-		if(gsEvent != null)
-			foreach(GameMenuEvent e in gsEvent.GetInvocationList())
-				if(!(e.Target is Object) || (Object)e.Target) e();
+		if(gsEvent != null) gsEvent();
 		if(CharacterSelectionSceneryListener.instance) Destroy(CharacterSelectionSceneryListener.instance.transform.root.gameObject);
 		NGUIDelloc.getMyDelloc().ReleasePanel(transform.root.gameObject);
 		startGameMenuManager.instance.linkMenu = linkMenu;

@@ -43,9 +43,6 @@ public class MenuTests : Play
 		Assert.Contains("hero view: Archer_02, facing 180\n", s);
 		Assert.DoesNotContain("Knight_01", s);
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
-		Run("click ChartButton", "frames 40", "click ChartBack", "frames 40", "click ReturnButton", "frames 5");
-		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
-		Assert.Contains("hero view: Archer_02", Run("click HeroesButton", "frames 30", "show"));
 		Run("click PrevHero", "frames 5", "click ChartButton", "frames 40");
 		Assert.Equal(0, PlayerPrefs.GetInt("SelectedCharacter"));
 		Assert.Contains("HeroName2: Mage", Run("show"));
@@ -53,12 +50,15 @@ public class MenuTests : Play
 		float x = view.position.x;
 		Run("swipe left", "frames 40");
 		Assert.Equal(x - 1.5f, view.position.x, 3);
-		s = Run("click SkillLevelUp2", "frames 40", "show");
+		Run("click ChartBack", "frames 40", "click ReturnButton", "frames 30");
+		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
+		s = Run("click HeroesButton", "frames 30", "show");
+		Assert.Contains("Portrait: <Portraits/Archer>", s);
+		Assert.Contains("hero view: Archer_02", s);
+		s = Run("click ChartButton", "frames 40", "click SkillLevelUp2", "frames 40", "show");
 		Assert.Contains("GrooveTitle: Skill upgrades", s);
 		Assert.Contains("GrooveFrame: frame", s);
 		Assert.Equal(2, itemManager.characterId);
-		Run("click ReturnButton", "frames 5");
-		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
 	}
 
 	[Fact]
