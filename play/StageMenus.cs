@@ -113,7 +113,9 @@ public static partial class Stage
 		Tile(s, "RecordsButton", "Records", "Records");
 		Tile(s, "ShopButton", "Shop", "IAP");
 		Tile(s, "SettingsButton", "Settings", "Settings");
-		Add<NewCharacterSelect_Trigger>(Button(s, "HeroesButton", "Heroes")).characterSelectScene = heroScene;
+		GameObject heroes = Button(s, "HeroesButton", "Heroes");
+		Add<MenuClick>(heroes).metroPanel = panel;
+		Add<NewCharacterSelect_Trigger>(heroes).characterSelectScene = heroScene;
 		Tile(s, "TasksButton", "Tasks", "Tasks");
 		GameObject tip = Go("TipPanel", s, 0, -0.8f);
 		Slide(tip, 0, -1);

@@ -18,6 +18,7 @@ public class GAMEMENUBUTTONLISTENER : MonoBehaviour {
 		if(gsEvent != null) gsEvent();
 		if(CharacterSelectionSceneryListener.instance) Destroy(CharacterSelectionSceneryListener.instance.transform.root.gameObject);
 		NGUIDelloc.getMyDelloc().ReleasePanel(transform.root.gameObject);
+		instance = null;
 		startGameMenuManager.instance.linkMenu = linkMenu;
 		startGameMenuManager.instance.transitionInAll(1.0f);
 	}

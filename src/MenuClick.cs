@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// A tile of the metro panel: a click records itself as the last click and fades the metro panel
-/// to 0 by fadeSpeed a frame.
+/// to 0 by fadeSpeed a frame; once the panel is out, a click nothing took is cleared.
 /// </summary>
 public class MenuClick : MonoBehaviour {
 	public static MenuClick mClick;
@@ -16,5 +16,6 @@ public class MenuClick : MonoBehaviour {
 			metroPanel.alpha = Mathf.Max(0, metroPanel.alpha - fadeSpeed);
 			yield return null;
 		}
+		if(mClick == this) mClick = null;
 	}
 }

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 /// <summary>
 /// Opens menus by name: the open ones fade out and are released, the linked one is loaded and its
 /// root panel fades from 0 to the asked alpha. An empty linkMenu only closes, and the start screen
-/// shows again. A tile's own manager keeps its menu; the first one woken is the shared instance.
+/// shows again unless the hero view is open. A tile's own manager keeps its menu; the first one
+/// woken is the shared instance.
 /// </summary>
 public class startGameMenuManager : MonoBehaviour {
 	public static startGameMenuManager instance;
@@ -27,7 +28,7 @@ public class startGameMenuManager : MonoBehaviour {
 	public void transitionInAll(float alpha){
 		transitionOutAll();
 		if(string.IsNullOrEmpty(linkMenu)){
-			if(MajorUIListener.instance) MajorUIListener.instance.startGameMenuPanel.alpha = alpha;
+			if(MajorUIListener.instance && !GAMEMENUBUTTONLISTENER.instance) MajorUIListener.instance.startGameMenuPanel.alpha = alpha;
 			return;
 		}
 		GameObject menu = MenuLoader.getMyMenuLoader().loadMenuByResolutionAndName(linkMenu);

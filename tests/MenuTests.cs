@@ -38,6 +38,7 @@ public class MenuTests : Play
 		Assert.Contains("Portrait: <Portraits/Knight>", s);
 		Assert.Contains("NameInput: [Knight]", s);
 		Assert.Contains("hero view: Knight_01, facing 180\n", s);
+		Assert.Contains("[StartMenu] hidden", s);
 		Assert.Contains("hero view: Knight_01, facing 170\n", Run("drag 100", "show"));
 		s = Run("click NextHero", "frames 5", "show");
 		Assert.Contains("hero view: Archer_02, facing 180\n", s);
@@ -50,7 +51,7 @@ public class MenuTests : Play
 		float x = view.position.x;
 		Run("swipe left", "frames 40");
 		Assert.Equal(x - 1.5f, view.position.x, 3);
-		Run("click ChartBack", "frames 40", "click ReturnButton", "frames 30");
+		Assert.Contains("[StartMenu]\n  StartButton", Run("click ChartBack", "frames 40", "click ReturnButton", "frames 30", "show"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
 		s = Run("click HeroesButton", "frames 30", "show");
 		Assert.Contains("Portrait: <Portraits/Archer>", s);

@@ -118,6 +118,9 @@ public class SceneTests : Play
 		Assert.Contains("PropCount0: 3", s);
 		Assert.Contains("PropSlot1: + <>", s);
 		Assert.DoesNotContain("PropCount1", s);
+		s = Run("click PropBack", "frames 60", "show");
+		Assert.DoesNotContain("[Prop]", s);
+		Assert.Contains("[StartMenu] hidden", s);
 	}
 
 	[Fact]
