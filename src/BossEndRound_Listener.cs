@@ -34,7 +34,7 @@ public class BossEndRound_Listener : MonoBehaviour
         {
             uiPanel.alpha -= alphaZeroSpeed;
             originalUIHint.getMyUIHint().ScaleAndFadeKey("BossDiamond",maxScale,scaleZeroSpeed,1.0f,alphaZeroSpeed);
-            originalUIHint.getMyUIHint().ScaleAndFadeKey("BossDiamond", maxScale, scaleZeroSpeed, 1.0f, alphaZeroSpeed);
+            originalUIHint.getMyUIHint().ScaleAndFadeKey("BossCoin", maxScale, scaleZeroSpeed, 1.0f, alphaZeroSpeed);
             yield return null;
         }
 

@@ -99,6 +99,9 @@ public class CharacterSelectionSceneryListener : MonoBehaviour
             previewCharacter.transform.rotation = playerTransform.rotation;
             previewCharacter.transform.localScale = characterLocalScale;
         }
+        // A press on a frame with no fixed step is recorded here, so the turn starts from it.
+        else if (Input.GetMouseButtonDown(0))
+            preMousePosition = Input.mousePosition;
     }
 
     void FixedUpdate()
@@ -224,9 +227,9 @@ public class CharacterSelectionSceneryListener : MonoBehaviour
 
     protected void OnDestroy()
     {
-        // When the scene is torn down the main camera may already be gone, so the restore is
-        // skipped.
-        if (Camera.main == null)
+        // When the scene is torn down the main camera may already be gone, and in the editor Start
+        // saved no pose, so the restore is skipped.
+        if (Camera.main == null || Application.isPlaying == false)
             return;
         Camera.main.transform.position = preCameraPos;
         Camera.main.transform.rotation = preCameraRot;

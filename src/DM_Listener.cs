@@ -90,8 +90,8 @@ public class DM_Listener : MonoBehaviour
 		}
 		
 		PlayerPrefs.SetInt("TaskDay",taskDay);
-		// The reference time becomes now, so a partly elapsed period is dropped.
-		PlayerPrefs.SetString("FirstPlayTime",dt.ToString());
+		// The reference time moves on by the periods passed, so a partly elapsed period is kept.
+		PlayerPrefs.SetString("FirstPlayTime",limitMin.AddHours(-updateHour).ToString());
 		setTask(taskDay);
 		
 		timeLock=false;

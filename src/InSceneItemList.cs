@@ -71,7 +71,7 @@ public class InSceneItemList : MonoBehaviour
         {
             float lerpValue = preTime / time;
             source.position = Vector3.Lerp(source.position, target, lerpValue);
-            preTime += Time.fixedDeltaTime;
+            preTime += Time.deltaTime;
             yield return null;
         }
     }
@@ -112,7 +112,8 @@ public class InSceneItemList : MonoBehaviour
             isiUses[i].transform.parent.gameObject.SetActive(!clearActive);
         }
 
-        if (lastPosition != -1)
+        // After a delete the sword moves even with nothing left, back to the first slot.
+        if (lastPosition != -1 || lerp)
         {
             if (!lerp)
                 sword.position = positions[(int)lastPosition + 1];

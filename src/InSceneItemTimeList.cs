@@ -125,7 +125,7 @@ public class InSceneItemTimeList : MonoBehaviour
                 float lerpValue = preTime / sublimentTime;
                 USING_IITLIST[index].transform.position = 
                     Vector3.Lerp(USING_IITLIST[index].transform.position, targetPoints[index], lerpValue);
-                preTime += Time.fixedDeltaTime;
+                preTime += Time.deltaTime;
                 yield return null;
             }
             index ++;

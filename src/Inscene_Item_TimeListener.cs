@@ -71,9 +71,7 @@ public class Inscene_Item_TimeListener : PurchaseButton {
 			position = Vector3.Lerp (position, targetPoint, lerpValue);
 			transform.position = position;
 			
-			// Steps by fixedDeltaTime per rendered frame, so the duration follows frame count, not
-			// wall time.
-			preTime += Time.fixedDeltaTime;
+			preTime += Time.deltaTime;
 			yield return null;
 		}
 		atTargetPoint = true;
@@ -113,7 +111,7 @@ public class Inscene_Item_TimeListener : PurchaseButton {
 			position = Vector3.Lerp (position, targetPoint, lerpValue);
 			transform.position = position;
 			
-			preTime += Time.fixedDeltaTime;
+			preTime += Time.deltaTime;
 			yield return null;
 		}
 		

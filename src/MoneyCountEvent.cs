@@ -37,6 +37,7 @@ public class MoneyCountEvent : MonoBehaviour {
         letterRect.height = letterSize.y;
 
         string sumString = sum.ToString();
+        tmPoint.x = 0;
 
         // Each digit of sum is drawn from a texture resource named after the digit, stepping
         // letterSize.x plus offset to the right; with 20 and -5 digits overlap by 5 pixels.
@@ -75,6 +76,7 @@ public class MoneyCountEvent : MonoBehaviour {
         audio.clip = Money_DownSound;
         audio.Play();
         coinAdd = t.childCount;
+        sum += coinAdd;
         Vector3 posPoint = camera.WorldToScreenPoint(t.position);
         // Screen space has its origin at the bottom while GUI space has it at the top, so y is
         // flipped.

@@ -305,7 +305,7 @@ public class PlayerControllerHelper : MonoBehaviour
             isJumping = false;
             yield break;
         }
-        float timePassed = Time.time - startJumpTime;
+        float timePassed = startJumpTime;
         // A slide-down during the jump scales the gravity term by slideDownValue, but only when
         // not above a squirrel.
         float gravityKey = slideDown && !aboveSqurrel ? slideDownValue : 1;
@@ -501,7 +501,7 @@ public class PlayerControllerHelper : MonoBehaviour
                     // snapping to zero or the target to avoid oscillating around it.
                     if (Mathf.Abs(realHorMove) < horMoveSpeed)
                         realHorMove = 0;
-                    realHorMove += realHorMove < horizontalMove ? horMoveSpeed : -horMoveSpeed;
+                    realHorMove += realHorMove < horizontalMove ? horMoveSpeed : realHorMove > horizontalMove ? -horMoveSpeed : 0;
                     if (Mathf.Abs(realHorMove) > Mathf.Abs(horizontalMove) && realHorMove * horizontalMove > 0)
                         realHorMove = horizontalMove;
                 }

@@ -188,6 +188,7 @@ public class PlayerPowerUpListener : MonoBehaviour
                 // to the running total, extending the remaining time.
                 stopPowerUp(pTypes);
                 isSpeedIncreasing = true;
+                PlayerController.instance.activatePowerUp(pTypes, true);
                 StartCoroutine(speedInCrease(lTime));
             }
         }
@@ -207,7 +208,11 @@ public class PlayerPowerUpListener : MonoBehaviour
             }
             else
             {
+                // Stopping clears the shield's time; it is kept, so the new shield adds to it.
+                float passed = define_Passed_Time, total = define_Total_Time;
                 stopPowerUp(pTypes);
+                define_Passed_Time = passed;
+                define_Total_Time = total;
                 isDefining = true;
                 PlayerController.instance.activatePowerUp(pTypes, true);
                 StartCoroutine(define(lTime));
@@ -290,7 +295,7 @@ public class PlayerPowerUpListener : MonoBehaviour
 
                 this.speedUp_Passed_Time = preTime;
                 pcHelper.autoAction = true;
-                preTime += Time.fixedDeltaTime;
+                preTime += Time.deltaTime;
                 // The camera starts easing back fv_Back_Time seconds before the boost ends.
                 if (preTime > speedUp_Total_Time - fv_Back_Time && c4Listener.enabled)
                 {
@@ -329,7 +334,7 @@ public class PlayerPowerUpListener : MonoBehaviour
             while (!GameManager.instance.isGameActive()) yield return null;
             
             define_Passed_Time = preTime;
-            preTime += Time.fixedDeltaTime;
+            preTime += Time.deltaTime;
             
             yield return null;
         }
@@ -357,7 +362,7 @@ public class PlayerPowerUpListener : MonoBehaviour
             while (!GameManager.instance.isGameActive()) yield return null;
 
             magnet_Passed_Time = preTime;
-            preTime += Time.fixedDeltaTime;
+            preTime += Time.deltaTime;
             yield return null;
         }
 
@@ -376,6 +381,8 @@ public class PlayerPowerUpListener : MonoBehaviour
             isSpeedIncreasing = false;
             pcHelper.FixSpeed();
             PlayerController.instance.activatePowerUp(PowerUpTypes.SpeedIncrease, false);
+            // A shield whose time ran out during the boost ends with it.
+            if (isDefining && define_Total_Time == 0) stopPowerUp(PowerUpTypes.Invincibility);
         }
 
         if (isTripping)
@@ -384,6 +391,8 @@ public class PlayerPowerUpListener : MonoBehaviour
             AudioManager.instance.playSoundEffect(SoundEffects.DragonScream, false);
             isTripping = false;
             pcHelper.FixSpeed();
+            // Stopping with no type while tripping ends the trip alone, and keeps double coins.
+            if (pType == PowerUpTypes.None) return;
         }
         // The shield is kept while a speed boost is active, even when asked to stop.
         if (isDefining && pType == PowerUpTypes.Invincibility && !isSpeedingUp)
@@ -456,12 +465,12 @@ public class PlayerPowerUpListener : MonoBehaviour
         while (preTime < tripDuration)
         {
             while (isPausing) yield return null;
-            preTime += Time.fixedDeltaTime;
+            preTime += Time.deltaTime;
             yield return null;
         }
 
         while (gameOver) yield return null;
-        stopPowerUp();
+        if (isTripping) stopPowerUp();
         tripDuration = 0;
     }
 
@@ -474,6 +483,7 @@ public class PlayerPowerUpListener : MonoBehaviour
 
     IEnumerator GameOver()
     {
+        gameOver = true;
         InputController.instance.enabled = false;
         InputController.instance.StopAllCoroutines();
         PlayerControllerHelper.instance.enabled = false;

@@ -150,9 +150,8 @@ public class RelivePointGetter : MonoBehaviour
 		// Example: turnBackDistance 20 and pointStep 2 give 10 nodes to step back.
 		int offPointCount=Mathf.RoundToInt(ValidDatas.instance.turnBackDistance/pLink.pointStep);//偏移至少轮数
 		
-		// Strictly greater than zero, so a result landing exactly on node 0 also goes to the
-		// earlier links.
-		if(pointIndex-offPointCount>0)
+		// A result landing exactly on node 0 stays on this link.
+		if(pointIndex-offPointCount>=0)
 		{
 			pointIndex-=offPointCount;
 			
@@ -173,7 +172,7 @@ public class RelivePointGetter : MonoBehaviour
 			while( (preLink=preConnectLink(currentLink))!=null)
 			{
 				pLinkList.Add(preLink);
-				if(preLink.walkGuidarPoints.Count>countLeft)//前一个link可用
+				if(preLink.walkGuidarPoints.Count>=countLeft)//前一个link可用
 				{
 					// Counts back from the end of the earlier link; e.g. 30 nodes with 6 owed
 					// gives index 24.
@@ -277,7 +276,7 @@ public class RelivePointGetter : MonoBehaviour
 				int missingCount=(int)(missingBack/PlatformLink.currentPrePlatform.pointStep);
 				int preLinkCount=PlatformLink.currentPrePlatform.walkGuidarPoints.Count;
 				
-				for(int i=preLinkCount-1;i>=preLinkCount-missingCount;i--)
+				for(int i=preLinkCount-1;i>=Mathf.Max(preLinkCount-missingCount,0);i--)
 				{
 					pointList.Add(PlatformLink.currentPrePlatform.walkGuidarPoints[i]);
 				}

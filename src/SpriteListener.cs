@@ -32,9 +32,7 @@ public class SpriteListener : MonoBehaviour {
 			float lerpValue = preTime / transitionInTime;
 			// Lerps from the current position with a rising factor, so the motion eases out.
 			transform.position = Vector3.Lerp(transform.position,targetPosition,lerpValue);
-			// Time advances by fixedDeltaTime per rendered frame, so the duration depends on frame
-			// rate.
-			preTime+= Time.fixedDeltaTime;
+			preTime+= Time.deltaTime;
 			yield return null;
 		}
 		transform.position = targetPosition;
@@ -43,7 +41,7 @@ public class SpriteListener : MonoBehaviour {
 		while(preTime < transitionOutTime){
 			float lerpValue = preTime / transitionOutTime;
 			transform.position = Vector3.Lerp(transform.position,prePosition,lerpValue);
-			preTime+= Time.fixedDeltaTime;
+			preTime+= Time.deltaTime;
 			yield return null;
 		}
 		transform.position = prePosition;

@@ -74,6 +74,7 @@ public class TackMobile : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0)){
 			began = Input.mousePosition;
 			beganx = began.x;
+			x2 = -1;
 		}
 		if(Input.GetMouseButtonUp(0)){
 			ended = Input.mousePosition;

@@ -30,8 +30,9 @@ public class TaskLevelCS : MonoBehaviour {
 		float experience = (1/(level+1));
 	}
 	public void FinishTask(){
-		// Defaults to 3; the code at index Receivetask+1 must exist in taskInfo.
+		// Defaults to 3; past the last code in taskInfo the level stays.
 		int Receivetask = PlayerPrefs.GetInt("Receivetask",3);
+		if(Receivetask+1 >= taskLevel.Length) return;
 		taskLevel[Receivetask+1] = taskInfo[Receivetask+1].TaskXode;
 		Receivetask++;
 		PlayerPrefs.SetInt("Receivetask",Receivetask);

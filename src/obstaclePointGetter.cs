@@ -81,7 +81,7 @@ public class obstaclePointGetter : CliffPointGetter
 		tmpReliveGuidarObject.transform.position=barrel.safeBox.bounds.center-barrel.safeBox.transform.up*barrel.totalLength/2;
 		
 		//2.获取最近的路径节点
-		relivePoint=getNearestPoint(transform,pLink);//离障碍物点最近的路径节点
+		relivePoint=getNearestPoint(tmpReliveGuidarObject.transform,pLink);//离获取器最近的路径节点
 		
 		SetCurrentPoint(pLink,relivePoint);
 		

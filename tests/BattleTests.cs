@@ -60,7 +60,7 @@ public class BattleTests : Play
 		RelivePointGetter getter = CharacterReliveListener.instance.currentRpGetter;
 		Assert.IsType<obstaclePointGetter>(getter);
 		float crash = Hero.transform.position.z, least = crash, node = Hero.CurrentPlatform.walkGuidarPoints[getter.reliveIndex].position.z;
-		Assert.InRange(node - crash, 0, 2);
+		Assert.InRange(crash - node, 0, 2);
 		Run("click ReliveButton");
 		Assert.True(Drive(() => { least = Mathf.Min(least, Hero.transform.position.z); return GameManager.instance.isGameActive(); }, 60));
 		Assert.InRange(least, node - ValidDatas.instance.turnBackDistance, crash - 2);
@@ -187,7 +187,7 @@ public class BattleTests : Play
 		FieldInfo index = typeof(RelivePointGetter).GetField("pointIndex", BindingFlags.NonPublic | BindingFlags.Instance);
 		FieldInfo link = typeof(RelivePointGetter).GetField("reliveLink", BindingFlags.NonPublic | BindingFlags.Instance);
 		// back distance -> links passed, link and node the relive lands on (the getter stands at Jump's node 2)
-		var cases = new List<(float, string, string, int)> { (2, "", "Jump", 1), (20, "PowerUp", "PowerUp", 12), (60, "PowerUp Coins", "Coins", 12), (400, "PowerUp Coins Start", null, 2) };
+		var cases = new List<(float, string, string, int)> { (2, "", "Jump", 1), (4, "", "Jump", 0), (44, "PowerUp", "PowerUp", 0), (20, "PowerUp", "PowerUp", 12), (60, "PowerUp Coins", "Coins", 12), (400, "PowerUp Coins Start", null, 2) };
 		foreach (var (back, passed, at, node) in cases)
 		{
 			ValidDatas.instance.turnBackDistance = back;
@@ -202,6 +202,10 @@ public class BattleTests : Play
 			Assert.Equal(node, (int)index.GetValue(rp));
 			Assert.Equal(2, rp.reliveIndex);
 		}
+		PlatformLink.currentPrePlatform = RelivePointGetter.preConnectLink(Hero.CurrentPlatform);
+		RelivePointGetter getter = UnityEngine.Object.FindObjectOfType(typeof(RelivePointGetter)) as RelivePointGetter;
+		getter.GoBack();
+		Assert.True(Drive(() => !getter.isGoing, 400));
 	}
 
 	[Fact]

@@ -49,7 +49,11 @@ public class MenuTests : Play
 		Assert.Contains("HeroName2: Mage", Run("show"));
 		Transform view = GameObject.Find("ChartView").transform;
 		float x = view.position.x;
-		Run("swipe left", "frames 40");
+		Run("swipe left");
+		Input.SetMouseButton(0, true);
+		Run("frames 40");
+		Input.SetMouseButton(0, false);
+		Run("frames 1", "tap", "frames 40");
 		Assert.Equal(x - 1.5f, view.position.x, 3);
 		Assert.Contains("[StartMenu]\n  StartButton", Run("click ChartBack", "frames 40", "click ReturnButton", "frames 30", "show"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedCharacter"));
@@ -134,12 +138,16 @@ public class MenuTests : Play
 	{
 		TaskDays(5, 1);
 		PlayerPrefs.SetInt("Achieve5_0", 1);
-		string before = PlayerPrefs.GetString("TaskTimeStr");
+		string before = PlayerPrefs.GetString("TaskTimeStr"), first = PlayerPrefs.GetString("FirstPlayTime");
 		Start();
 		Assert.Contains("Task0Done: done", Run("frames 100", "show"));
 		Assert.Equal(5, PlayerPrefs.GetInt("TaskDay"));
 		Assert.Equal(0, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal(before, PlayerPrefs.GetString("TaskTimeStr"));
+		Assert.Equal(first, PlayerPrefs.GetString("FirstPlayTime"));
+		PlayerPrefs.SetInt("Receivetask", 7);
+		GameTime_Listener.instance.taskLevel.FinishTask();
+		Assert.Equal(7, PlayerPrefs.GetInt("Receivetask"));
 	}
 
 	[Fact]

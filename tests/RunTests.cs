@@ -111,6 +111,7 @@ public class RunTests : Play
 	public void TripSlowsThePlayerBringsTheChaserAndEnds()
 	{
 		Begin(true);
+		GameManager.instance.activatePowerUp(PowerUpTypes.None, true);
 		Assert.DoesNotContain("chaser", Run("frames 30", "show"));
 		string s = Run("swipe left", "show");
 		Assert.True(H.transform.position.x < -2.5f);
@@ -120,9 +121,14 @@ public class RunTests : Play
 		s = Run("frames " + (int)(P.tripTime * 50 + 10), "show");
 		Assert.DoesNotContain("tripped", s);
 		Assert.Equal(H.maxSpeed, Num(s, "speed"));
+		Assert.True(P.coinDouble);
 		s = Run("swipe left", "show");
 		Assert.Contains("tripped", s);
 		Assert.True(Num(s, "speed") < H.maxSpeed);
+		for (int i = 0; i < 40; i++) DragonAutoMove.dam_Instance.speedUp();
+		s = Run("frames " + (int)(P.tripTime * 50 + 60), "show");
+		Assert.Contains("[ContinueGame]", s);
+		Assert.Contains("tripped", s);
 	}
 
 	[Theory]
@@ -142,18 +148,32 @@ public class RunTests : Play
 		Assert.Contains("power-ups: none", Run("show"));
 	}
 
-	[Fact]
-	public void RetakingARunningMagnetKeepsItOnAndAddsItsTime()
+	[Theory]
+	[InlineData(PowerUpTypes.CoinMagnet)]
+	[InlineData(PowerUpTypes.Invincibility)]
+	public void RetakingARunningPowerUpKeepsItOnAndAddsItsTime(PowerUpTypes type)
 	{
 		Begin();
-		P.activatePowerUp(PowerUpTypes.CoinMagnet, 1);
+		P.activatePowerUp(type, 1);
 		Run("frames 25");
-		P.activatePowerUp(PowerUpTypes.CoinMagnet, 1);
+		P.activatePowerUp(type, 1);
 		Run("frames 50");
-		Assert.True(P.IsMagneting);
-		Assert.True(PlayerController.instance.magnetEffect.activeSelf);
+		Assert.True(type == PowerUpTypes.CoinMagnet ? P.IsMagneting : P.isInvincible);
+		Assert.True((type == PowerUpTypes.CoinMagnet ? PlayerController.instance.magnetEffect : PlayerController.instance.shieldEffect).activeSelf);
+		Assert.Contains("power-ups: none", Run("frames 30", "show"));
+	}
+
+	[Fact]
+	public void AShieldRunOutDuringABoostEndsWithIt()
+	{
+		Begin();
+		P.activatePowerUp(PowerUpTypes.Invincibility, 0.2f);
+		P.activatePowerUp(PowerUpTypes.SpeedIncrease, 1);
 		Run("frames 30");
-		Assert.False(P.IsMagneting);
+		Assert.True(P.isInvincible);
+		Run("frames 40");
+		Assert.False(P.isSpeedingUp);
+		Assert.False(P.isInvincible);
 	}
 
 	[Fact]
@@ -183,6 +203,10 @@ public class RunTests : Play
 			Run("tilt " + cases[i, 0].ToString(CultureInfo.InvariantCulture), "frames 1");
 			Assert.Equal(cases[i, 1], H.HorMove, 3);
 		}
+		Run("tilt 0.05", "frames 40");
+		Assert.Equal(0, H.RealHorMove);
+		Run("frames 1");
+		Assert.Equal(0, H.RealHorMove);
 		Begin();
 		Assert.Contains("lane right (2.00)", Run("swipe right", "swipe right", "swipe right", "frames 20", "show"));
 		Assert.Equal(H.MaxRange, H.HorMove);

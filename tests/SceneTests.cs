@@ -32,8 +32,8 @@ public class SceneTests : Play
 
 	class Receiver : MonoBehaviour
 	{
-		public int scores;
-		void addScore(int sum) { scores++; }
+		public int scores, score;
+		void addScore(int sum) { scores++; score = sum; }
 	}
 
 	void StartWithProps(string props, int magnets, int shields, int waves)
@@ -220,12 +220,16 @@ public class SceneTests : Play
 		Assert.True((float)Field(mc, "upRange") >= 0.85f);
 		Assert.NotEqual(first, (Vector2)Field(mc, "point"));
 		Assert.False(MoneyCountEvent.gameOver);
+		GameObject item = new GameObject("CoinItem");
+		new GameObject("Shine").transform.parent = item.transform;
+		mc.addCoin(item.transform);
 		RunUntil(() => GameObject.Find("ContinueButton"));
 		string s = Run("click ContinueButton", "frames 60", "show");
 		Assert.Contains("[Score]", s);
 		Assert.True(MoneyCountEvent.gameOver);
 		mc.GameOver();
 		Assert.Equal(1, r.scores);
+		Assert.Equal(1, r.score);
 	}
 
 	[Fact]
