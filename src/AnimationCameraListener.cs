@@ -113,12 +113,12 @@ public class AnimationCameraListener : MonoBehaviour
 	[ContextMenu("计算摄像机落脚点")]
 	public void CreateCameraDropPoint()
 	{
-		GameObject cameraPoint=new GameObject("CameraPoint");
+		GameObject dropPoint=new GameObject("CameraPoint");
 	
 		MonoRecordListener mListener=MonoRecordListener.getMyListener();
 					
-		cameraPoint.transform.position=mListener.getVector(cameraPoint,"worldPoint");
-		cameraPoint.transform.eulerAngles=mListener.getVector(cameraPoint,"worldAngles");
-		cameraPoint.transform.parent=transform;
+		dropPoint.transform.position=mListener.getVector(dropPoint,"worldPoint");
+		dropPoint.transform.eulerAngles=mListener.getVector(dropPoint,"worldAngles");
+		dropPoint.transform.parent=transform;
 	}
 }

@@ -12,7 +12,7 @@ public class BattlePropBlood : MonoBehaviour
 
     public UISprite A1_03;
     public UISprite flashFloor;
-    float TimeNow = -1;
+    float firstTapTime = -1;
 
     float Value;
 
@@ -22,7 +22,7 @@ public class BattlePropBlood : MonoBehaviour
     bool needWait;
 
     bool isDouble;
-    int touch = 0;
+    int tapCount = 0;
 
     public static BattlePropBlood instance;
 
@@ -112,25 +112,25 @@ public class BattlePropBlood : MonoBehaviour
 
         // A first tap older than doubleClickDuration expires, so two taps must fall within that
         // window to count as a double tap.
-        if (TimeNow != -1 && Time.time - TimeNow > doubleClickDuration)
+        if (firstTapTime != -1 && Time.time - firstTapTime > doubleClickDuration)
         {
-            TimeNow = -1;
-            touch = 0;
+            firstTapTime = -1;
+            tapCount = 0;
         }
         if (Input.GetMouseButtonDown(0))
         {
-            if (TimeNow == -1) TimeNow = Time.time;
-            touch++;
+            if (firstTapTime == -1) firstTapTime = Time.time;
+            tapCount++;
         }
         // needWait is set before starting the run so further taps are ignored until StatementEnd
         // clears it.
-        if (touch == 2)
+        if (tapCount == 2)
         {
             needWait = true;
             StartCoroutine(UseSKILL());
 
-            touch = 0;
-            TimeNow = -1;
+            tapCount = 0;
+            firstTapTime = -1;
         }
     }
 

@@ -24,12 +24,10 @@ public class BattlePropFrameNum : MonoBehaviour
     void Update()
     {
         int frameCoinNum = DataManager.instance.getLevelCoins();
-        string coinString = frameCoinNum.ToString();
-        coinLabel.text = coinString;
+        coinLabel.text = frameCoinNum.ToString();
 
         int frameScore = DataManager.instance.getScore(true);
-        string scoreString = frameScore.ToString();
-        scoreLabel.text = scoreString;
+        scoreLabel.text = frameScore.ToString();
 
         int frameDiamond = DataManager.instance.getTotalDiamond();
         diamondLabel.text = frameDiamond.ToString();

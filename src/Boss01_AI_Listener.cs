@@ -259,13 +259,13 @@ public class Boss01_AI_Listener : AITemplate
 		
 		// Slows to fixSpeed when close to the player so the boss stays near; otherwise returns to
 		// the speed it had at Start.
-		float justValue=(distance<standardDistance)?fixSpeed:initSpeed;
+		float targetSpeed=(distance<standardDistance)?fixSpeed:initSpeed;
 		
 		// Any angle other than 180 means the boss is turning away after losing its escorts, so it
 		// uses escapeSpeed.
-		justValue=(towardsFixAngle==180)?justValue:escapeSpeed;
+		targetSpeed=(towardsFixAngle==180)?targetSpeed:escapeSpeed;
 		
-		speed=Mathf.Lerp(speed,justValue,fixedValue);	
+		speed=Mathf.Lerp(speed,targetSpeed,fixedValue);	
 		
 		FectchNext();	
 		

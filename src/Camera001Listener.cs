@@ -22,11 +22,11 @@ public class Camera001Listener : Camera002Listener
 	{			
 		sonPoint=CharacterConfig.instance.sonPoint;
 		
-		Vector3 saveVec=sonPoint.forward;
+		Vector3 flatForward=sonPoint.forward;
 		
-		saveVec.y=0;
+		flatForward.y=0;
 		
-		baseAngle=Vector3.Angle(transform.forward,saveVec);		
+		baseAngle=Vector3.Angle(transform.forward,flatForward);		
 		
 		base.Start();
 	}
@@ -38,11 +38,11 @@ public class Camera001Listener : Camera002Listener
 		if(!sonPoint)
 			return;
 		
-		Vector3 saveVec=sonPoint.forward;
+		Vector3 flatForward=sonPoint.forward;
 		
-		saveVec.y=0;
+		flatForward.y=0;
 		
-		float angle=Vector3.Angle(transform.forward,saveVec);
+		float angle=Vector3.Angle(transform.forward,flatForward);
 		
 		float dot=Vector3.Dot (transform.forward,Vector3.down);
 		

@@ -36,9 +36,9 @@ public class PlayerControllerHelper : MonoBehaviour
 	/// </summary>
 	public bool Regression(PlatformLink targetPlatform){
 		if(!CurrentPlatform){return false;}
-		List<PlatformLink> tmpp = new List<PlatformLink>();
-		tmpp.AddRange(CurrentPlatform.exitLinks);
-        if (!tmpp.Contains(targetPlatform))
+		List<PlatformLink> exitLinks = new List<PlatformLink>();
+		exitLinks.AddRange(CurrentPlatform.exitLinks);
+        if (!exitLinks.Contains(targetPlatform))
         {
             return false;
         }
@@ -279,7 +279,7 @@ public class PlayerControllerHelper : MonoBehaviour
         StartCoroutine(pullDownProc());
     }
 
-    float startJumpTime;
+    float jumpTime;
     bool abovePlatform;
     Transform targetTransform;
 
@@ -305,7 +305,7 @@ public class PlayerControllerHelper : MonoBehaviour
             isJumping = false;
             yield break;
         }
-        float timePassed = startJumpTime;
+        float timePassed = jumpTime;
         // A slide-down during the jump scales the gravity term by slideDownValue, but only when
         // not above a squirrel.
         float gravityKey = slideDown && !aboveSqurrel ? slideDownValue : 1;
@@ -315,10 +315,10 @@ public class PlayerControllerHelper : MonoBehaviour
         while (jumpHeight > moveOffHeight)
         {
             transform.position = hit.point + hit.normal * (jumpHeight - moveOffHeight);
-            startJumpTime += Time.fixedDeltaTime;
+            jumpTime += Time.fixedDeltaTime;
             // This recomputation drops gravityKey, so after the first step the fall follows plain
             // gravity.
-            jumpHeight = startSpeed * startJumpTime + 0.5f * pController.gravity * startJumpTime * startJumpTime;
+            jumpHeight = startSpeed * jumpTime + 0.5f * pController.gravity * jumpTime * jumpTime;
             yield return null;
         }
         jumpHeight = 0;
@@ -340,9 +340,9 @@ public class PlayerControllerHelper : MonoBehaviour
         }
 		// Fraction of the way from the current guide point to cmpPoint; it assumes tappingPlat and
 		// targetTransform were set by FixedUpdate.
-		float key = tappingPlat.PointOff / tappingPlat.pointStep;
-        targetRot = Quaternion.Lerp(targetTransform.rotation, cmp.rotation, key);
-        targetPosition = Vector3.Lerp(targetTransform.position, cmp.position, key);
+		float pointFraction = tappingPlat.PointOff / tappingPlat.pointStep;
+        targetRot = Quaternion.Lerp(targetTransform.rotation, cmp.rotation, pointFraction);
+        targetPosition = Vector3.Lerp(targetTransform.position, cmp.position, pointFraction);
         directionTip.transform.rotation = targetRot;
 		// The guide's up becomes the facing direction and its forward becomes the up direction, so
 		// the helper's forward acts as the surface normal below.
@@ -357,10 +357,10 @@ public class PlayerControllerHelper : MonoBehaviour
 			gravityKey = this.slotChange? slotValue:gravityKey;
 			gravityKey = bounce? 1.0f:gravityKey;
 			float power = bounce ? bouncePower : 1;
-            startJumpTime += Time.fixedDeltaTime;
+            jumpTime += Time.fixedDeltaTime;
             // Height is h = v0·power·t + g·k·t²/2; a bounce multiplies launch speed by bouncePower
             // while keeping normal gravity.
-            jumpHeight = startSpeed * power * startJumpTime + 0.5f * pController.gravity * gravityKey * startJumpTime * startJumpTime;
+            jumpHeight = startSpeed * power * jumpTime + 0.5f * pController.gravity * gravityKey * jumpTime * jumpTime;
             // Landing happens once the height plus baseJumpValue drops to moveOffHeight; then
             // every jump flag is reset together.
             if (jumpHeight + baseJumpValue > moveOffHeight)
@@ -573,7 +573,7 @@ public class PlayerControllerHelper : MonoBehaviour
         {
             acclerate = 0;
         }
-		float a = acclerate < 0? -1:1;
+		float sign = acclerate < 0? -1:1;
 		// Piecewise linear map from tilt to lane offset; hmSettings must be sorted by
 		// absAccelerate. With points (0.1,0) and (0.3,2), a tilt of 0.2 gives 1. A tilt below the
 		// first entry leaves horizontalMove unchanged.
@@ -583,13 +583,13 @@ public class PlayerControllerHelper : MonoBehaviour
             // this check comes first so that i+1 stays in bounds.
             if (i == hmSettings.Length - 1 && Mathf.Abs(acclerate) >= hmSettings[i].absAccelerate)
             {
-                horizontalMove = MaxRange * a;
+                horizontalMove = MaxRange * sign;
                 break;
             }
 			if(Mathf.Abs(acclerate) >= hmSettings[i].absAccelerate && Mathf.Abs(acclerate) < hmSettings[i + 1].absAccelerate)
 			{
 				horizontalMove = (Mathf.Abs(acclerate) - hmSettings[i].absAccelerate) * (hmSettings[i + 1].absRange - hmSettings[i].absRange) / (hmSettings[i + 1].absAccelerate - hmSettings[i].absAccelerate) + hmSettings[i].absRange;
-				horizontalMove *= a;
+				horizontalMove *= sign;
 			}
 		}
 		horizontalMove = Mathf.Clamp(horizontalMove, -MaxRange, MaxRange);
@@ -601,9 +601,9 @@ public class PlayerControllerHelper : MonoBehaviour
 		{
 			// Offset times 15, truncated toward zero to a multiple of 10: 1.3 gives 19.5, rounds
 			// to 20, and stays 20.
-			int a=Mathf.RoundToInt(horizontalMove * 15);
-			a -= a % 10;
-			return a;
+			int angle=Mathf.RoundToInt(horizontalMove * 15);
+			angle -= angle % 10;
+			return angle;
 		}
 	}
 
@@ -611,12 +611,12 @@ public class PlayerControllerHelper : MonoBehaviour
     {
         // Flat forward direction perpendicular to the player's right, flipped so it never points
         // backward, used to level the player while airborne.
-        Vector3 right = Vector3.Cross(Vector3.up, transform.right);
-        if (Vector3.Dot(right, transform.forward) < 0)
+        Vector3 flatForward = Vector3.Cross(Vector3.up, transform.right);
+        if (Vector3.Dot(flatForward, transform.forward) < 0)
         {
-            right *= -1;
+            flatForward *= -1;
         }
-        Quaternion rot = Quaternion.LookRotation(right, Vector3.up);
+        Quaternion rot = Quaternion.LookRotation(flatForward, Vector3.up);
         rotation = Quaternion.Lerp(rotation, rot, 0.15f);
         // Free movement advances by forwardSpeed per fixed step, without any guide.
         position += transform.forward * forwardSpeed;
@@ -637,7 +637,7 @@ public class PlayerControllerHelper : MonoBehaviour
             return;
         }
         isJumping = true;
-        startJumpTime = 0;
+        jumpTime = 0;
         pAnimation.jump();
 		// Default landing reference is the hover height, so a plain jump lands when the height
 		// drops back to zero.
@@ -652,7 +652,7 @@ public class PlayerControllerHelper : MonoBehaviour
             return;
         }
         isJumping = true;
-        startJumpTime = 0;
+        jumpTime = 0;
         pAnimation.jump();
         baseJumpValue = bj_Value;
         AudioManager.instance.playSoundEffect(SoundEffects.JumpSoundEffect, isGirl);

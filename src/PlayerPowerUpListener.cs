@@ -124,32 +124,32 @@ public class PlayerPowerUpListener : MonoBehaviour
         // Unknown types, including None for double coins, fall back to lastTime and the speed item
         // key.
         float lTime = lastTime;
-        string sTime = "skill_speed0";
+        string itemKey = "skill_speed0";
         float lvupKey = 1.5f;
         switch (pTypes)
         {
             case PowerUpTypes.CoinMagnet:
                 lTime = this.magnetTime;
-                sTime = this.magnetItem;
+                itemKey = this.magnetItem;
                 lvupKey = this.magnetLvupKey;
                 break;
 
             case PowerUpTypes.Invincibility:
                 lTime = this.defineTime;
-                sTime = this.defineItem;
+                itemKey = this.defineItem;
                 lvupKey = this.defineLvupKey;
                 break;
 
             case PowerUpTypes.SpeedIncrease:
                 lTime = this.speedUpTime;
-                sTime = this.speedUpItem;
+                itemKey = this.speedUpItem;
                 lvupKey = this.speedLvupKey;
                 break;
         }
         
         // Upgrade level is stored per item and per hero. Example: 10 s base, key 1.5, level 2
         // gives 13 s.
-        int level = PlayerPrefs.GetInt(sTime + this.refferKey + DataManager.instance.getSelectedCharacter(), 0);
+        int level = PlayerPrefs.GetInt(itemKey + this.refferKey + DataManager.instance.getSelectedCharacter(), 0);
         
         lTime += lvupKey * level;
 

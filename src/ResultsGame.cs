@@ -28,7 +28,7 @@ public class ResultsGame : MonoBehaviour {
 		int MaxGold = DataManager.instance.getMaxCoinCount();
 		int MaxDiam = DataManager.instance.getMaxDiamondCount();
 		// The games played count is shown on the label named for total time.
-		int AllTime = DataManager.instance.getPlayCount();
+		int playCount = DataManager.instance.getPlayCount();
 		int AllDis = DataManager.instance.getTotalDistance();	
 		int AllGold = DataManager.instance.getTotalCoins();
 		int AllDiam = DataManager.instance.getTotalDiamond();
@@ -36,7 +36,7 @@ public class ResultsGame : MonoBehaviour {
 		maxDistanceLabel.text = MaxDis.ToString();
 		maxCoinCountLabel.text = MaxGold.ToString();
 		maxDiamondLabel.text = MaxDiam.ToString();
-		gameTotalTimeLabel.text = AllTime.ToString();
+		gameTotalTimeLabel.text = playCount.ToString();
 		totalDistanceLabel.text = AllDis.ToString();
 		totalCoinCountLabel.text = AllGold.ToString();
 		totalDiamondCountLabel.text = AllDiam.ToString();

@@ -18,15 +18,13 @@ public class SlideControl : MonoBehaviour {
 	private float begany;
 	private Vector3 began;
 	
-	private Vector3 world;
+	private Vector3 viewportPoint;
 	private bool needWait;
 	// Use this for initialization
 	void Start () {
 		// With no saved value both bars start half full.
-		float Percent_1 = PlayerPrefs.GetFloat("SetMusic01", 0.5f);
-		Volme_02.fillAmount = Percent_1;
-		float Percent_2 = PlayerPrefs.GetFloat("SetMusic02", 0.5f);
-		Volme_02_2.fillAmount = Percent_2;
+		Volme_02.fillAmount = PlayerPrefs.GetFloat("SetMusic01", 0.5f);
+		Volme_02_2.fillAmount = PlayerPrefs.GetFloat("SetMusic02", 0.5f);
 	}
 	
 	// Update is called once per frame
@@ -34,10 +32,10 @@ public class SlideControl : MonoBehaviour {
 		// The pointer is turned into viewport space (0 to 1) and then into world space, so the
 		// same point can be tested against both bars.
 		if (Input.GetMouseButton(0)){
-				world = new Vector3(Input.mousePosition.x / Screen.width,
+				viewportPoint = new Vector3(Input.mousePosition.x / Screen.width,
 					                Input.mousePosition.y / Screen.height,
 				                    0);
-			Vector3 curPos = camera.ViewportToWorldPoint(new Vector3(world.x, world.y, 0));
+			Vector3 curPos = camera.ViewportToWorldPoint(new Vector3(viewportPoint.x, viewportPoint.y, 0));
 			setMusic(Volme_02,curPos,"SetMusic01");	
 			setMusic(Volme_02_2,curPos,"SetMusic02");
 		}
@@ -47,9 +45,9 @@ public class SlideControl : MonoBehaviour {
 	/// Bounds are strict, so a point on the edge of the collider counts as outside.
 	/// </summary>
 	public bool contains(Vector3 world,UISprite setter){
-		 bool arground_1 = world.x < setter.collider.bounds.max.x && world.x > setter.collider.bounds.min.x;
-		bool arground_2 = world.y < setter.collider.bounds.max.y && world.y > setter.collider.bounds.min.y;
-        return arground_1 && arground_2;
+		 bool insideX = world.x < setter.collider.bounds.max.x && world.x > setter.collider.bounds.min.x;
+		bool insideY = world.y < setter.collider.bounds.max.y && world.y > setter.collider.bounds.min.y;
+        return insideX && insideY;
 	}
 	
 	public void setMusic(UISprite setter,Vector3 world,string param){
