@@ -8,7 +8,7 @@ public class CharacterSelcetInfo : MonoBehaviour
     public GameObject skillSelect;
     public GameObject skillLevelUp;
     public GameObject CharacterPoint;
-    GameObject characterPrefab;
+    GameObject previewModel;
 
     bool needWait;
 
@@ -28,24 +28,24 @@ public class CharacterSelcetInfo : MonoBehaviour
     public void RenderItem(int index)
     {
         // The previous preview model is destroyed at once so only one stays under this item.
-        DestroyImmediate(characterPrefab);
+        DestroyImmediate(previewModel);
 
         GameObject prefab = StaticData.instance.getCharacterPrefab(index);
 
         Vector3 pos = CharacterPoint.transform.position;
         Quaternion rot = CharacterPoint.transform.rotation;
 
-        characterPrefab = Instantiate(prefab, pos, rot) as GameObject;
+        previewModel = Instantiate(prefab, pos, rot) as GameObject;
 
-        Transform[] allP = characterPrefab.GetComponentsInChildren<Transform>(true);
+        Transform[] allTransforms = previewModel.GetComponentsInChildren<Transform>(true);
         // Every child, inactive ones included, goes to the Player layer so the preview camera
         // renders the whole model.
-        for (int i = 0; i < allP.Length; i++) allP[i].gameObject.layer = LayerMask.NameToLayer("Player");
-        characterPrefab.transform.localScale *= ValidDatas.instance.preViewScale;
-        characterPrefab.transform.position += ValidDatas.instance.preViewDistance * characterPrefab.transform.forward;
-        characterPrefab.transform.parent = transform;
+        for (int i = 0; i < allTransforms.Length; i++) allTransforms[i].gameObject.layer = LayerMask.NameToLayer("Player");
+        previewModel.transform.localScale *= ValidDatas.instance.preViewScale;
+        previewModel.transform.position += ValidDatas.instance.preViewDistance * previewModel.transform.forward;
+        previewModel.transform.parent = transform;
 
-        PlayerAnimation anim = characterPrefab.GetComponent<PlayerAnimation>();
+        PlayerAnimation anim = previewModel.GetComponent<PlayerAnimation>();
         anim.idle();
         nameLabel.text = StaticData.instance.getCharacterTitle(index);
         characterIndex = index;

@@ -114,14 +114,14 @@ public class CharacterSelectionSceneryListener : MonoBehaviour
         #region 角色旋转
         // Drag distance in pixels along x; multiplied by -sensitiveAngle, so 100 px at 0.1 turns
         // the hero 10 degrees.
-        float turnAngle = 0;
+        float dragX = 0;
         if (Application.platform == RuntimePlatform.Android)
         {
             if (Input.touchCount != 0)
             {
                 Touch touch = Input.GetTouch(0);
                 if (touch.phase == TouchPhase.Moved)
-                    turnAngle = touch.deltaPosition.x;
+                    dragX = touch.deltaPosition.x;
             }
         }
         else
@@ -132,12 +132,12 @@ public class CharacterSelectionSceneryListener : MonoBehaviour
                 preMousePosition = Input.mousePosition;
             if (Input.GetMouseButton(0))
             {
-                turnAngle = (Input.mousePosition - preMousePosition).x;
+                dragX = (Input.mousePosition - preMousePosition).x;
                 preMousePosition = Input.mousePosition;
             }
         }
 
-        currentCharacter.transform.Rotate(0, -sensitiveAngle * turnAngle, 0);
+        currentCharacter.transform.Rotate(0, -sensitiveAngle * dragX, 0);
         #endregion
     }
 
@@ -240,7 +240,7 @@ public class CharacterSelectionSceneryListener : MonoBehaviour
     [ContextMenu("预览")]
     public void PreviewCharacter()
     {
-        GameObject previewCharacter = Instantiate(defaultPreviewPlayer, playerTransform.position, playerTransform.rotation) as GameObject;
+        Instantiate(defaultPreviewPlayer, playerTransform.position, playerTransform.rotation);
         CharacterConfig cConfig = FindObjectOfType(typeof(CharacterConfig)) as CharacterConfig;
         if (cConfig != null)
             cConfig.enabled = false;

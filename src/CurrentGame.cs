@@ -73,9 +73,8 @@ public class CurrentGame : MonoBehaviour {
 									 Fraction_7,Fraction_6,Fraction_5,
 									 Fraction_4,Fraction_3,Fraction_2,Fraction_1};
 		totalscore.ShowNumber(Score,TotalScores);
-		float retDis = RUNNNERACHIEVEMENTS.instance.SumJurney;
 		// Distance is rounded to the nearest whole unit before the digits are drawn.
-		int Dis = Mathf.RoundToInt(retDis);
+		int Dis = Mathf.RoundToInt(RUNNNERACHIEVEMENTS.instance.SumJurney);
 		Distances = new UISprite[]{Distance_10,Distance_9,Distance_8,
 									 Distance_7,Distance_6,Distance_5,
 									 Distance_4,Distance_3,Distance_2,Distance_1};

@@ -70,9 +70,9 @@ public class DM_Listener : MonoBehaviour
 	{
 		timeLock=true;
 		
-		int hourNow=updateHour;
+		int hoursAhead=updateHour;
 		
-		DateTime limitMin=savedTime.AddHours(hourNow);
+		DateTime limitMin=savedTime.AddHours(hoursAhead);
 		
 		int taskDay=PlayerPrefs.GetInt("TaskDay");
 		
@@ -83,9 +83,9 @@ public class DM_Listener : MonoBehaviour
 			// Clears the day being entered, so a task set it revisits can be claimed again.
 			deleteTaskAchieveNote(taskDay);
 			
-			hourNow+=updateHour;
+			hoursAhead+=updateHour;
 			
-			limitMin=savedTime.AddHours(hourNow);
+			limitMin=savedTime.AddHours(hoursAhead);
 			yield return null;
 		}
 		

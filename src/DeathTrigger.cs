@@ -58,8 +58,6 @@ public class DeathTrigger : MonoBehaviour {
 			return;
 		
 		// Two units ahead of the spot: spot (0,0,10) facing +z gives (0,0,12).
-		Vector3 pos = rp.position + PlayerController.instance.transform.forward*2.0f;
-		
-		PlayerController.instance.transform.position = pos;
+		PlayerController.instance.transform.position = rp.position + PlayerController.instance.transform.forward*2.0f;
 	}
 }

@@ -14,7 +14,7 @@ public class MoneyCountEvent : MonoBehaviour {
     int coinAdd = -1;
     float upRange;
     Vector2 point = Vector2.zero;
-    Vector2 tmPoint = Vector2.zero;
+    Vector2 coinTargetPoint = Vector2.zero;
     public float androidScaleKey = 1.5f;
 	
 	
@@ -37,7 +37,7 @@ public class MoneyCountEvent : MonoBehaviour {
         letterRect.height = letterSize.y;
 
         string sumString = sum.ToString();
-        tmPoint.x = 0;
+        coinTargetPoint.x = 0;
 
         // Each digit of sum is drawn from a texture resource named after the digit, stepping
         // letterSize.x plus offset to the right; with 20 and -5 digits overlap by 5 pixels.
@@ -46,7 +46,7 @@ public class MoneyCountEvent : MonoBehaviour {
             letterRect.x = i * (letterSize.x + offset);
             Texture2D tex = (Texture2D)Resources.Load(sumString[i].ToString());
             GUI.DrawTexture(letterRect, tex);
-            tmPoint.x += letterRect.width;
+            coinTargetPoint.x += letterRect.width;
         }
 
         // The coin animation is drawn only after addCoin has set a screen point.
@@ -55,7 +55,7 @@ public class MoneyCountEvent : MonoBehaviour {
         Rect coinRect;
         coinRect = new Rect();
         // Coin size grows with sin(upRange * PI); upRange climbs by 0.02 per GUI call to 0.85,
-        // after which the coin drifts toward tmPoint.
+        // after which the coin drifts toward coinTargetPoint.
         coinRect.width = coinSize.x * Mathf.Sin(upRange * Mathf.PI);
         coinRect.height = coinSize.y * Mathf.Sin(upRange * Mathf.PI);
         coinRect.x = point.x - coinRect.width / 2;
@@ -68,7 +68,7 @@ public class MoneyCountEvent : MonoBehaviour {
             return;
         }
 
-        point = Vector2.Lerp(point, tmPoint, Time.deltaTime * 1.5f);
+        point = Vector2.Lerp(point, coinTargetPoint, Time.deltaTime * 1.5f);
     }
 
     public void addCoin(Transform t)

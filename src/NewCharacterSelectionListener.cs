@@ -72,8 +72,7 @@ public class NewCharacterSelectionListener : MonoBehaviour
         btnGiftList.Add(btnGift002);
         for (int i = 0; i < lockPanels.Length ; i++)
         {
-            Collider[] outCol =  lockPanels[i].GetComponentsInChildren<Collider>();
-            colliderList.AddRange(outCol);
+            colliderList.AddRange(lockPanels[i].GetComponentsInChildren<Collider>());
         }
     }
 
@@ -127,7 +126,6 @@ public class NewCharacterSelectionListener : MonoBehaviour
         if (btnGiftList.Count == 0)
             return;
 
-        bool changed = false;
         if (PlayerPrefs.HasKey("GIFT01") && btnGift001.activeSelf)
         {
             btnGiftList.Remove(btnGift001);

@@ -41,7 +41,6 @@ public class PanelTask_Listener : PurchaseButton {
 				yield return null;
 			}
 		}
-		taskInfo currentTaskInfo = DM_Listener.currentTaskInfo;
-		currentTaskInfo.acceptAward(taskIndex);
+		DM_Listener.currentTaskInfo.acceptAward(taskIndex);
 	}
 }

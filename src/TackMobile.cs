@@ -51,11 +51,11 @@ public class TackMobile : MonoBehaviour {
 	/// panel and stores Tack as 1.
 	/// </summary>
 	public void TackEvent(){
-		int num = PlayerPrefs.GetInt("Tack");
-		if(num == 0 || !GameManager.instance.isGameActive()){
+		int tack = PlayerPrefs.GetInt("Tack");
+		if(tack == 0 || !GameManager.instance.isGameActive()){
 			NGUIDelloc.getMyDelloc().ReleasePanel(transform.root.gameObject);
-			num = 1;
-			PlayerPrefs.SetInt("Tack",num);
+			tack = 1;
+			PlayerPrefs.SetInt("Tack",tack);
 		}
 	}
 	// Update is called once per frame

@@ -12,13 +12,13 @@ public class TaskInfo{
 public class TaskLevelCS : MonoBehaviour {
 	public TaskInfo[] taskInfo;
 	private int TaskLevel;
-	private int[] taskLevel;
+	private int[] taskCodes;
 	// Use this for initialization
 	void Start () {
 		TaskLevel = PlayerPrefs.GetInt("TaskLevel",0);
-		taskLevel = new int[taskInfo.Length];
+		taskCodes = new int[taskInfo.Length];
 		for(int i = 0;i<taskInfo.Length;i++){
-			taskLevel[i] = taskInfo[i].TaskXode;
+			taskCodes[i] = taskInfo[i].TaskXode;
 		}
 	}
 	
@@ -32,8 +32,8 @@ public class TaskLevelCS : MonoBehaviour {
 	public void FinishTask(){
 		// Defaults to 3; past the last code in taskInfo the level stays.
 		int Receivetask = PlayerPrefs.GetInt("Receivetask",3);
-		if(Receivetask+1 >= taskLevel.Length) return;
-		taskLevel[Receivetask+1] = taskInfo[Receivetask+1].TaskXode;
+		if(Receivetask+1 >= taskCodes.Length) return;
+		taskCodes[Receivetask+1] = taskInfo[Receivetask+1].TaskXode;
 		Receivetask++;
 		PlayerPrefs.SetInt("Receivetask",Receivetask);
 	}

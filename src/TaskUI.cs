@@ -7,9 +7,8 @@ public class TaskUI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		 // Index 0 when no task has been made; it must be less than the length of taskInfo.
-		 int TaskClip = PlayerPrefs.GetInt("taskCode");
-		 string content = taskInfo[TaskClip].TaskName;
-		TaskContent.text = content;
+		 int taskCode = PlayerPrefs.GetInt("taskCode");
+		TaskContent.text = taskInfo[taskCode].TaskName;
 	}
 	
 	// Update is called once per frame

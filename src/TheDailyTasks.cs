@@ -26,8 +26,7 @@ public class TheDailyTasks : MonoBehaviour {
 		
 		if(dt > limitMin){
 			Createtask(); 
-			string nowDT = dt.ToString();
-			PlayerPrefs.SetString("TaskTimeStr",nowDT);
+			PlayerPrefs.SetString("TaskTimeStr",dt.ToString());
 		}
 	}
 	void Update () {
@@ -36,7 +35,7 @@ public class TheDailyTasks : MonoBehaviour {
 	public void Createtask(){
 		// Random.Range with int arguments excludes the upper bound, so codes run from 0 to
 		// TaskNumber - 1.
-		int a = Random.Range(0,TaskNumber);
-		PlayerPrefs.SetInt("taskCode",a);
+		int taskCode = Random.Range(0,TaskNumber);
+		PlayerPrefs.SetInt("taskCode",taskCode);
 	}
 }

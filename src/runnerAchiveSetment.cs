@@ -21,10 +21,10 @@ public class runnerAchiveSetment {
         }
 		// A stored value equal to the name means this achievement was already saved on an earlier
 		// run.
-		string test = PlayerPrefs.GetString(achieveName);
-		if(achieveName != test){
+		string savedName = PlayerPrefs.GetString(achieveName);
+		if(achieveName != savedName){
 			PlayerPrefs.SetString(achieveName,achieveName);
-		}else if(achieveName == test){
+		}else if(achieveName == savedName){
 			this.achieved = true;
 		}
 		// The method reports true once per instance when the distance is first reached, and it
