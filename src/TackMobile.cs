@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class TackMobile : MonoBehaviour {
 	private float beganx = -1;
-	private float x2 = -1;
+	private float endedx = -1;
 	
 	private Vector3 began;
 	private Vector3 ended;
@@ -67,30 +67,30 @@ public class TackMobile : MonoBehaviour {
 			return;
 		}
 		// Clears the last completed press and release before a new swipe is recorded.
-		if(beganx != -1 && x2 != -1){
+		if(beganx != -1 && endedx != -1){
 			beganx = -1;
-			x2 = -1;
+			endedx = -1;
 		}
 		if(Input.GetMouseButtonDown(0)){
 			began = Input.mousePosition;
 			beganx = began.x;
-			x2 = -1;
+			endedx = -1;
 		}
 		if(Input.GetMouseButtonUp(0)){
 			ended = Input.mousePosition;
-			x2 = ended.x;
+			endedx = ended.x;
 		}
-		if(beganx == -1 || x2 == -1){
+		if(beganx == -1 || endedx == -1){
 			return;
 		}
 		// Moves under 0.2 pixels count as a tap, not a swipe.
-		if(Mathf.Abs(beganx - x2) < 0.2f){
+		if(Mathf.Abs(beganx - endedx) < 0.2f){
 			return;
 		}
-		if(beganx > x2){
+		if(beganx > endedx){
 			esView.RangeLR(-unitWidth,0.5f);
 		}
-		if(beganx < x2){
+		if(beganx < endedx){
 			esView.RangeLR(unitWidth,0.5f);
 		}
 	}

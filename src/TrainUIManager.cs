@@ -31,23 +31,23 @@ public class TrainUIManager : MonoBehaviour {
 	}
 	public void JumpTeach(){
 		skipButton.SetActive(false);
-		StartCoroutine(jumpAndSlideTeachProc("Jump",tipUp));
+		StartCoroutine(teachProc("Jump",tipUp));
 	}
 	
 	public void SlideTeach(){
 		skipButton.SetActive(false);
-		StartCoroutine(jumpAndSlideTeachProc("Slide",tipDown));
+		StartCoroutine(teachProc("Slide",tipDown));
 	}
 	public void RightSlotTeach(){
 		skipButton.SetActive(false);
-		StartCoroutine(jumpAndSlideTeachProc("RightSlot",tipRight));
+		StartCoroutine(teachProc("RightSlot",tipRight));
 	}
 	public void LeftSlotTeach(){
 		skipButton.SetActive(false);
-		StartCoroutine(jumpAndSlideTeachProc("LeftSlot",tipLeft));
+		StartCoroutine(teachProc("LeftSlot",tipLeft));
 	}
 	//hold on teach......
-	private IEnumerator jumpAndSlideTeachProc(string eventName, InputTip inputTip){
+	private IEnumerator teachProc(string eventName, InputTip inputTip){
 			inputEventName = eventName;
 			InputController inputController = InputController.instance;
 			GameManager gameManager = GameManager.instance;
