@@ -305,11 +305,10 @@ public class PlayerControllerHelper : MonoBehaviour
             isJumping = false;
             yield break;
         }
-        float timePassed = jumpTime;
         // A slide-down during the jump scales the gravity term by slideDownValue, but only when
         // not above a squirrel.
         float gravityKey = slideDown && !aboveSqurrel ? slideDownValue : 1;
-        jumpHeight = startSpeed * timePassed + 0.5f * pController.gravity * gravityKey * timePassed * timePassed;
+        jumpHeight = startSpeed * jumpTime + 0.5f * pController.gravity * gravityKey * jumpTime * jumpTime;
         // Each step advances time by one fixed step and keeps the player on the hit surface,
         // offset by the height above moveOffHeight.
         while (jumpHeight > moveOffHeight)
